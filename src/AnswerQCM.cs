@@ -40,7 +40,7 @@ namespace TelnoRa
 
         public override EAnswerType AnswerType()
         {
-            return Correct ? EAnswerType.CORRECT : EAnswerType.FALSE;
+            return Correct ? EAnswerType.GOOD : EAnswerType.BAD;
         }
 
         public void Write(Settings settings, string domain)

@@ -237,13 +237,13 @@ namespace TelnoRa
 		}
 
 		/// <summary>
-		/// A total of -1, or the OCCURRENCES type, returns the raw count. PERCENTAGE returns a
+		/// A total of -1, or the VALUE type, returns the raw count. PERCENTAGE returns a
 		/// fraction, so 3 of 12 gives 0.25, which the "###%" format shows as 25%. A total of 0 or
 		/// less gives 0.
 		/// </summary>
 		public double GetValue(HistogramOptions.EValueType type, int count, int total = -1)
 		{
-			if (type == HistogramOptions.EValueType.OCCURRENCES || total == -1)
+			if (type == HistogramOptions.EValueType.VALUE || total == -1)
 				return count;
 			else if (type == HistogramOptions.EValueType.PERCENTAGE && total > 0)
 				return 1.0 * count / total;

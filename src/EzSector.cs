@@ -223,7 +223,7 @@ namespace TelnoRa
             // A total of -1 (the default) means there is no reference, so the raw count is
             // returned whatever the type. A percentage is a fraction: for example, 3 of 12 gives
             // 0.25, which "###%" shows as 25%. A total of zero or less gives 0.
-            if (type == SectorOptions.EValueType.OCCURENCES || total == -1)
+            if (type == SectorOptions.EValueType.VALUE || total == -1)
             {
                 return count;
             }

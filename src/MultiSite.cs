@@ -44,11 +44,22 @@ namespace TelnoRa
         [System.Runtime.InteropServices.DllImport("ole32.dll")]
         protected static extern int CoRegisterMessageFilter(IMessageFilter lpMessageFilter, out IMessageFilter lplpMessageFilter);
 
+        /// <summary>
+        /// The registry value "Servers", beside HomeDirectory and Language, replaces the servers:
+        /// hosts split by ';', an optional ":port" setting s_port, e.g. "127.0.0.1:8888".
+        /// </summary>
         public static void Initialize()
         {
             s_servers.Clear();
-            s_servers.Add("site1.example");
-            s_servers.Add("site2.example");
+            Microsoft.Win32.RegistryKey myKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"Software\Dalvavio\TelnoRa");
+            string servers = (myKey == null) ? null : myKey.GetValue("Servers", null) as string;
+            if (myKey != null) myKey.Close();
+            foreach (string server in (servers ?? "site1.example;site2.example").Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] parts = server.Trim().Split(':');
+                s_servers.Add(parts[0]);
+                if (parts.Length > 1) s_port = int.Parse(parts[1]);
+            }
         }
         public static void SetCredentials(String session, String password)
         {
@@ -225,34 +236,38 @@ namespace TelnoRa
                                             break;
                                         case EventType.START_VOTE:
                                             {
-                                                int type = (int)presentation.Vote.Question.Type;
-                                                int display = (int)presentation.Vote.Question.DisplayType;
+                                                // StartVote posts START_VOTE even when the start
+                                                // fails, then clears Vote; a stop can clear it too.
+                                                Vote vote = presentation.Vote;
+                                                if (vote == null) break;
+                                                int type = (int)vote.Question.Type;
+                                                int display = (int)vote.Question.DisplayType;
                                                 int answers = 0;
                                                 int accepted = 0;
 
                                                 // Only QCM and SORTEDQCM send choice counts. Other
                                                 // question types, including rank, send 0 answers and
                                                 // 0 accepted.
-                                                switch (presentation.Vote.Question.Type)
+                                                switch (vote.Question.Type)
                                                 {
 
                                                     case QuestionType.QCM:
                                                         {
-                                                            QuestionQCM q = (QuestionQCM)presentation.Vote.Question;
+                                                            QuestionQCM q = (QuestionQCM)vote.Question;
                                                             answers = q.Answers().Count;
                                                             accepted = q.AcceptedAnswersCount;
                                                         }
                                                         break;
                                                     case QuestionType.SORTEDQCM:
                                                         {
-                                                            QuestionSortedQCM q = (QuestionSortedQCM)presentation.Vote.Question;
+                                                            QuestionSortedQCM q = (QuestionSortedQCM)vote.Question;
                                                             answers = q.Answers().Count;
                                                             accepted = q.AcceptedAnswersCount;
                                                         }
                                                         break;
                                                     case QuestionType.VALUE:
                                                         {
-                                                            QuestionValue q = (QuestionValue)presentation.Vote.Question;
+                                                            QuestionValue q = (QuestionValue)vote.Question;
                                                             answers = 0;
                                                             accepted = 0;
                                                         }

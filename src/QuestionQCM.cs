@@ -97,16 +97,16 @@ namespace TelnoRa
 			string text = "";
 			switch (answerindex)
 			{
-				case 1:	text = (DisplayType == DisplayType.NUMBER) ? "1" : "A"; break;
-				case 2: text = (DisplayType == DisplayType.NUMBER) ? "2" : "B"; break;
-				case 3: text = (DisplayType == DisplayType.NUMBER) ? "3" : "C"; break;
-				case 4: text = (DisplayType == DisplayType.NUMBER) ? "4" : "D"; break;
-				case 5: text = (DisplayType == DisplayType.NUMBER) ? "5" : "E"; break;
-				case 6: text = (DisplayType == DisplayType.NUMBER) ? "6" : "F"; break;
-				case 7: text = (DisplayType == DisplayType.NUMBER) ? "7" : "G"; break;
-				case 8: text = (DisplayType == DisplayType.NUMBER) ? "8" : "H"; break;
-				case 9: text = (DisplayType == DisplayType.NUMBER) ? "9" : "I"; break;
-				case 10: text = (DisplayType == DisplayType.NUMBER) ? "10" : "J"; break;
+				case 1:	text = (DisplayType == DisplayType.NUMERIC) ? "1" : "A"; break;
+				case 2: text = (DisplayType == DisplayType.NUMERIC) ? "2" : "B"; break;
+				case 3: text = (DisplayType == DisplayType.NUMERIC) ? "3" : "C"; break;
+				case 4: text = (DisplayType == DisplayType.NUMERIC) ? "4" : "D"; break;
+				case 5: text = (DisplayType == DisplayType.NUMERIC) ? "5" : "E"; break;
+				case 6: text = (DisplayType == DisplayType.NUMERIC) ? "6" : "F"; break;
+				case 7: text = (DisplayType == DisplayType.NUMERIC) ? "7" : "G"; break;
+				case 8: text = (DisplayType == DisplayType.NUMERIC) ? "8" : "H"; break;
+				case 9: text = (DisplayType == DisplayType.NUMERIC) ? "9" : "I"; break;
+				case 10: text = (DisplayType == DisplayType.NUMERIC) ? "10" : "J"; break;
 			}
 			switch (SeparatorType)
 			{

@@ -71,16 +71,16 @@ namespace TelnoRa
             string prefix = "";
             switch (answerindex)
             {
-                case 1: prefix = (DisplayType == DisplayType.NUMBERS) ? "1" : "A"; break;
-                case 2: prefix = (DisplayType == DisplayType.NUMBERS) ? "2" : "B"; break;
-                case 3: prefix = (DisplayType == DisplayType.NUMBERS) ? "3" : "C"; break;
-                case 4: prefix = (DisplayType == DisplayType.NUMBERS) ? "4" : "D"; break;
-                case 5: prefix = (DisplayType == DisplayType.NUMBERS) ? "5" : "E"; break;
-                case 6: prefix = (DisplayType == DisplayType.NUMBERS) ? "6" : "F"; break;
-                case 7: prefix = (DisplayType == DisplayType.NUMBERS) ? "7" : "G"; break;
-                case 8: prefix = (DisplayType == DisplayType.NUMBERS) ? "8" : "H"; break;
-                case 9: prefix = (DisplayType == DisplayType.NUMBERS) ? "9" : "I"; break;
-                case 10: prefix = (DisplayType == DisplayType.NUMBERS) ? "10" : "J"; break;
+                case 1: prefix = (DisplayType == DisplayType.NUMERIC) ? "1" : "A"; break;
+                case 2: prefix = (DisplayType == DisplayType.NUMERIC) ? "2" : "B"; break;
+                case 3: prefix = (DisplayType == DisplayType.NUMERIC) ? "3" : "C"; break;
+                case 4: prefix = (DisplayType == DisplayType.NUMERIC) ? "4" : "D"; break;
+                case 5: prefix = (DisplayType == DisplayType.NUMERIC) ? "5" : "E"; break;
+                case 6: prefix = (DisplayType == DisplayType.NUMERIC) ? "6" : "F"; break;
+                case 7: prefix = (DisplayType == DisplayType.NUMERIC) ? "7" : "G"; break;
+                case 8: prefix = (DisplayType == DisplayType.NUMERIC) ? "8" : "H"; break;
+                case 9: prefix = (DisplayType == DisplayType.NUMERIC) ? "9" : "I"; break;
+                case 10: prefix = (DisplayType == DisplayType.NUMERIC) ? "10" : "J"; break;
                 default: break;
             }
             switch (SeparatorType)

@@ -196,34 +196,34 @@ namespace TelnoRa
             switch (answerindex)
             {
                 case 1:
-                    prefix = this.DisplayType == DisplayType.NUMBER ? "1" : "A";
+                    prefix = this.DisplayType == DisplayType.NUMERIC ? "1" : "A";
                     break;
                 case 2:
-                    prefix = this.DisplayType == DisplayType.NUMBER ? "2" : "B";
+                    prefix = this.DisplayType == DisplayType.NUMERIC ? "2" : "B";
                     break;
                 case 3:
-                    prefix = this.DisplayType == DisplayType.NUMBER ? "3" : "C";
+                    prefix = this.DisplayType == DisplayType.NUMERIC ? "3" : "C";
                     break;
                 case 4:
-                    prefix = this.DisplayType == DisplayType.NUMBER ? "4" : "D";
+                    prefix = this.DisplayType == DisplayType.NUMERIC ? "4" : "D";
                     break;
                 case 5:
-                    prefix = this.DisplayType == DisplayType.NUMBER ? "5" : "E";
+                    prefix = this.DisplayType == DisplayType.NUMERIC ? "5" : "E";
                     break;
                 case 6:
-                    prefix = this.DisplayType == DisplayType.NUMBER ? "6" : "F";
+                    prefix = this.DisplayType == DisplayType.NUMERIC ? "6" : "F";
                     break;
                 case 7:
-                    prefix = this.DisplayType == DisplayType.NUMBER ? "7" : "G";
+                    prefix = this.DisplayType == DisplayType.NUMERIC ? "7" : "G";
                     break;
                 case 8:
-                    prefix = this.DisplayType == DisplayType.NUMBER ? "8" : "H";
+                    prefix = this.DisplayType == DisplayType.NUMERIC ? "8" : "H";
                     break;
                 case 9:
-                    prefix = this.DisplayType == DisplayType.NUMBER ? "9" : "I";
+                    prefix = this.DisplayType == DisplayType.NUMERIC ? "9" : "I";
                     break;
                 case 10:
-                    prefix = this.DisplayType == DisplayType.NUMBER ? "10" : "J";
+                    prefix = this.DisplayType == DisplayType.NUMERIC ? "10" : "J";
                     break;
             }
             switch (this.SeparatorType)

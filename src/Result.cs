@@ -189,9 +189,10 @@ namespace TelnoRa
             Presentation = presentation;
 
             // This overload assigns a fresh id and binds the result to the slide that is current
-            // at construction time.
+            // at construction time, if any (none while a presentation loads).
             Id = Presentation.GetNewResultId();
-            SlideId = Presentation.GetCurrentSlide().SlideID;
+            Microsoft.Office.Interop.PowerPoint.Slide slide = Presentation.GetCurrentSlide();
+            SlideId = (slide != null) ? slide.SlideID : 0;
 
             Label = null;
             ResultOptions = null;

@@ -287,7 +287,8 @@ namespace TelnoRa
         {
             bool ret = true;
             string s;
-            if (ret &= GetItem("GENERAL", "SESSION_NAME", out s))
+            // An empty value means missing: the default session name stays.
+            if ((ret &= GetItem("GENERAL", "SESSION_NAME", out s)) && s.Length > 0)
             {
                 presentation.SessionName = s;
             }

@@ -33,6 +33,33 @@ namespace TelnoRa
         public event ReceiveDelegate ReceiveEvent;
 
         /// <summary>
+        /// Creates the SDK objects and subscribes their callbacks; the base is not opened until
+        /// Open is called.
+        /// </summary>
+        public SunVoteBase(Question question, System.Collections.Generic.List<User> users, String location, BaseClient client)
+        {
+            this.Location       = location;
+            this.DeviceName     = Locale.GetString("Base_SunVoteBase");
+            this.Question       = question;
+            this.Users          = users;
+            this.Client         = client;
+            m_connection            = new SunVote.BaseConnection();
+            m_baseManagement        = new SunVote.BaseManage();
+            m_choiceTransaction     = new SunVote.Choices();
+            m_sequenceTransaction   = new SunVote.Sequence();
+            m_keypadTransaction     = new SunVote.KeypadManage();
+            m_valueTransaction      = new SunVote.Number();
+            m_gradeTransaction      = new SunVote.Grade();
+            m_keypadTransaction.BaseConnection = m_connection;
+            m_connection.BaseOnLine             += Connection_BaseOnline;
+            m_baseManagement.ModelInfo          += BaseModel;
+            m_choiceTransaction.KeyStatus       += Choices_KeyStatus;
+            m_sequenceTransaction.KeyStatus     += Sequence_KeyStatus;
+            m_valueTransaction.KeyStatus        += Value_KeyStatus;
+            m_gradeTransaction.KeyStatus        += Grade_KeyStatus;
+        }
+
+        /// <summary>
         /// state 1 means the base is connected on its port; any other value is treated as a
         /// disconnection.
         /// </summary>

@@ -72,6 +72,34 @@ namespace TelnoRa
 			SaveOptions();
 		}
 
+		/// <summary>
+		/// Opens the typed base IDs on a connection of the control's own; Connection_BaseOnline
+		/// reports the answer and enables the button again.
+		/// </summary>
+		private void bt_autodetect_Click(object sender, EventArgs e)
+		{
+			if (m_connection == null)
+			{
+				m_connection = new SunVote.BaseConnection();
+				m_connection.BaseOnLine += Connection_BaseOnline;
+			}
+			bt_autodetect.Enabled = false;
+			m_connection.Open(1, txt_baseIDs.Text);
+		}
+
+		/// <summary>
+		/// The check's connection is closed when the control is left, so the base is free for the
+		/// show and the keypad manager.
+		/// </summary>
+		private void SunVoteOptionsControl_Leave(object sender, EventArgs e)
+		{
+			if (m_connection != null)
+			{
+				m_connection.Close();
+			}
+			bt_autodetect.Enabled = true;
+		}
+
 		private void bt_configureKeypads_Click(object sender, EventArgs e)
 		{
 			SunVoteKeypadManagerForm kForm = new SunVoteKeypadManagerForm(Options);

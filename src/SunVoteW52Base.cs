@@ -24,6 +24,23 @@ namespace TelnoRa
         public event ReceiveDelegate ReceiveEvent;
 
         /// <summary>
+        /// Creates the OCX object and subscribes its events; the base is not connected until Open
+        /// is called.
+        /// </summary>
+        public SunVoteW52Base(Question question, System.Collections.Generic.List<User> users, String location, BaseClient client)
+        {
+            this.Location       = location;
+            this.DeviceName     = Locale.GetString("BaseType_SunVoteW52");
+            this.Question       = question;
+            this.Users          = users;
+            this.Client         = client;
+            m_connection        = new SunARS();
+            m_connection.BaseEvent  += BaseEvent;
+            m_connection.KeyEvent   += KeyEvent;
+            m_connection.KeyVote    += KeyVote;
+        }
+
+        /// <summary>
         /// iMode 1 carries connection state: info "1" means online, any other number means offline.
         /// iMode 2 leaves the state unchanged, and every other mode marks the base offline.
         /// Convert.ToInt32 throws if a mode 1 info is not numeric.

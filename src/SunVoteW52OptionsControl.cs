@@ -58,6 +58,59 @@ namespace TelnoRa
             this.SaveOptions();
         }
 
+        /// <summary>
+        /// Tries the ports of the list in turn; the first one whose base answers online is
+        /// selected.
+        /// </summary>
+        private void bt_autodetect_Click(object sender, EventArgs e)
+        {
+            if (m_connection == null)
+            {
+                m_connection = new SunARS();
+                m_connection.BaseEvent += Connection_BaseEvent;
+            }
+            bt_autodetect.Enabled = false;
+            m_online = false;
+            m_comIndex = 0;
+            TryPort();
+        }
+
+        private void TryPort()
+        {
+            if (m_comIndex < cb_ports.Items.Count)
+            {
+                m_connection.License("SUNARS_LICENSE_KEY");
+                m_connection.BaseConnect(cb_ports.Items[m_comIndex].ToString(), "1");
+            }
+            else
+            {
+                bt_autodetect.Enabled = true;
+            }
+        }
+
+        /// <summary>
+        /// iMode 1 carries the connection state of the port being tried: info "1" means online.
+        /// </summary>
+        private void Connection_BaseEvent(short ID, short iMode, string info)
+        {
+            if (iMode != 1 || m_online)
+            {
+                return;
+            }
+            m_connection.BaseConnect("close", "");
+            m_online = (info == "1");
+            if (m_online)
+            {
+                cb_ports.SelectedIndex = m_comIndex;
+                bt_autodetect.Enabled = true;
+            }
+            else
+            {
+                m_comIndex++;
+                TryPort();
+            }
+        }
+
         private void bt_configureKeypads_Click(object sender, EventArgs e)
         {
             // Passes the same DeviceOptions instance, so the dialog sees the currently selected

@@ -674,6 +674,7 @@ namespace TelnoRa
                                 {
                                     tmpUser.Weight = defaultWeight;
                                 }
+                                tmpUser.Id = User.UniqueID();
                                 m_listUsersTemp.Add(tmpUser);
                             }
                         }
@@ -728,7 +729,7 @@ namespace TelnoRa
             this.st_location = new System.Windows.Forms.TextBox();
             this.cb_voteMode = new System.Windows.Forms.ComboBox();
             this.la_voteMode = new System.Windows.Forms.Label();
-            this.tabctrl = new System.Windows.Forms.TabControl();
+            this.tabctrl = new TabControl();
             this.tab_users = new System.Windows.Forms.TabPage();
             this.bt_import = new System.Windows.Forms.Button();
             this.bt_deleteSession = new System.Windows.Forms.Button();
