@@ -5,8 +5,9 @@
 // the response time, measured from the vote start when left out. Other lines are reported on
 // stderr and ignored. The lines come from the file or FIFO named by TELNORA_KEYPADS (default
 // "telnora-keypads" in the temp folder): append to a plain file (echo "7 B" >> file) or write to
-// a FIFO made with mkfifo before the add-in starts. Lines already in the file when the add-in starts are skipped, and a
-// vote start first drops the lines written before it. Tests may call KeypadInput.Press directly.
+// a FIFO made with mkfifo before the add-in starts. Lines already in the file when the add-in
+// starts are skipped, and a vote start first drops the lines written before it. Tests may call
+// KeypadInput.Press directly.
 using System;
 using System.Globalization;
 using System.IO;

@@ -134,7 +134,7 @@ namespace Host
                     var label = new ToolStripLabel();
                     Common(label, e, e, ctl);
                     yield return label;
-                    var combo = new ToolStripComboBox { DropDownStyle = ComboBoxStyle.DropDownList, AutoSize = false, Width = 220 };
+                    var combo = new ToolStripComboBox { DropDownStyle = ComboBoxStyle.DropDownList, AutoSize = false, Width = 160 };
                     refresh.Add(() =>
                     {
                         int n = Get(e, "getItemCount", ctl, 0);
