@@ -87,6 +87,10 @@ namespace TelnoRa.Tests
         static readonly object s_lock = new object();
         static readonly List<KeyValuePair<Func<Form, bool>, Action<Form>>> s_answers = new List<KeyValuePair<Func<Form, bool>, Action<Form>>>();
         public static readonly List<string> Unexpected = new List<string>();
+        /// <summary>
+        /// Windows the show keeps open on threads of their own: they are not dialogs to answer.
+        /// </summary>
+        static readonly Type[] s_windows = { typeof(VoteStatusForm), typeof(ResultStatusForm), typeof(MultiSiteStatusForm) };
 
         static Dialogs()
         {
@@ -140,7 +144,7 @@ namespace TelnoRa.Tests
                 }
                 foreach (Form form in forms)
                 {
-                    if (!form.Modal || !form.IsHandleCreated || (seen.ContainsKey(form) && seen[form] == DateTime.MaxValue))
+                    if (!form.Modal || !form.IsHandleCreated || s_windows.Contains(form.GetType()) || (seen.ContainsKey(form) && seen[form] == DateTime.MaxValue))
                     {
                         continue;
                     }
