@@ -146,6 +146,7 @@ namespace Host
             Do(p => shape.TextFrame.TextRange.Select());
             editing = shape;
             editor.Bounds = Rectangle.Round(view.ShapeRect(shape));
+            editor.Font = new Font(FontFamily.GenericSansSerif, Math.Max(6, 18 * view.Zoom), GraphicsUnit.Pixel);
             editor.Text = shape.TextFrame.TextRange.Text.Replace("\v", "\\v").Replace("\r", Environment.NewLine);
             editor.Visible = true;
             editor.Focus();
@@ -197,6 +198,7 @@ namespace Host
         readonly PowerPoint.SlideShowWindow window;
         readonly SlideView view = new SlideView { Dock = DockStyle.Fill, ShowMode = true };
         readonly Timer timer = new Timer { Interval = 200 };
+        readonly Label status = new Label { ForeColor = Color.Gray, AutoSize = true, Padding = new Padding(6, 3, 6, 3) };
         int version = -1;
 
         public ShowForm(PowerPoint.SlideShowWindow window)
@@ -204,7 +206,8 @@ namespace Host
             this.window = window;
             Text = "Slide Show - " + window.Presentation.Name;
             FormBorderStyle = FormBorderStyle.None;
-            WindowState = FormWindowState.Maximized;
+            StartPosition = FormStartPosition.Manual;
+            Bounds = Screen.PrimaryScreen.Bounds;
             BackColor = Color.Black;
             KeyPreview = true;
             var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 30, FlowDirection = FlowDirection.RightToLeft };
@@ -215,6 +218,7 @@ namespace Host
                 label.Click += (s, e) => Act(b.Item2);
                 buttons.Controls.Add(label);
             }
+            buttons.Controls.Add(status);
             Controls.AddRange(new Control[] { view, buttons });
             timer.Tick += (s, e) => Act(null);
             timer.Start();
@@ -262,6 +266,7 @@ namespace Host
                 version = PowerPoint.Sync.Version;
                 view.Slide = window.View.Slide;
                 view.Invalidate();
+                status.Text = "Slide " + view.Slide?.SlideIndex + " of " + window.Presentation.Slides.Count;
             }
         }
 
@@ -289,6 +294,7 @@ namespace Host
         public PowerPoint.Slide Slide { get; set; }
         public PowerPoint.Shape[] Selected { get; set; } = new PowerPoint.Shape[0];
         public bool ShowMode { get; set; }
+        public float Zoom => scale;
 
         public RectangleF ShapeRect(PowerPoint.Shape s) => new RectangleF(x0 + s.Left * scale, y0 + s.Top * scale, s.Width * scale, s.Height * scale);
 

@@ -35,12 +35,16 @@ namespace Host
             var form = new MainForm(app, addIn.RequestRibbon());
             form.Shown += (s, e) =>
             {
-                PowerPoint.Presentation pres;
-                if (args.Length > 0)
+                PowerPoint.Presentation pres = null;
+                try
                 {
-                    pres = app.Presentations.Open(args[0]);
+                    pres = args.Length > 0 ? app.Presentations.Open(args[0]) : null;
                 }
-                else
+                catch (Exception ex)
+                {
+                    MessageBox.Show(form, ex.Message, "PowerPoint stand-in");
+                }
+                if (pres == null)
                 {
                     pres = app.Presentations.Add();
                     pres.Slides.Add(1);

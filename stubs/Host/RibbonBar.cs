@@ -23,6 +23,7 @@ namespace Host
 
         readonly object target;
         readonly List<Action> refresh = new List<Action>();
+        readonly string debug = Environment.GetEnvironmentVariable("HOST_DEBUG");
         bool pending, updating;
 
         public RibbonBar(object target, string xml)
@@ -49,9 +50,9 @@ namespace Host
                     }
                 }
             }
-            Call(Attr(root, "onLoad"), this);
+            Call(false, Attr(root, "onLoad"), this);
             Requery();
-            if (Environment.GetEnvironmentVariable("HOST_DEBUG") != null)
+            if (debug != null)
             {
                 Layout += (s, e) => Console.Error.WriteLine(string.Join("\n", Items.Cast<ToolStripItem>().Select(i => i.GetType().Name + " '" + i.Text + "' " + i.Visible + " " + i.Bounds + " " + i.Placement)));
             }
@@ -98,11 +99,11 @@ namespace Host
                     if (e.Name.LocalName == "toggleButton")
                     {
                         refresh.Add(() => b.Checked = Get(e, "getPressed", ctl, false));
-                        b.Click += (s, a) => Call(onAction, ctl, !b.Checked);
+                        b.Click += (s, a) => Call(false, onAction, ctl, !b.Checked);
                     }
                     else
                     {
-                        b.Click += (s, a) => Call(onAction, ctl);
+                        b.Click += (s, a) => Call(false, onAction, ctl);
                     }
                     yield return b;
                     break;
@@ -115,7 +116,7 @@ namespace Host
                     {
                         var mainCtl = new Control { Id = Attr(main, "id") ?? "" };
                         var split = new ToolStripSplitButton();
-                        split.ButtonClick += (s, a) => Call(Attr(main, "onAction"), mainCtl);
+                        split.ButtonClick += (s, a) => Call(false, Attr(main, "onAction"), mainCtl);
                         Common(split, main, e, mainCtl);
                         d = split;
                     }
@@ -148,7 +149,7 @@ namespace Host
                     {
                         if (!updating && combo.SelectedIndex >= 0)
                         {
-                            Call(onAction, ctl, "item" + combo.SelectedIndex, combo.SelectedIndex);
+                            Call(false, onAction, ctl, "item" + combo.SelectedIndex, combo.SelectedIndex);
                         }
                     };
                     yield return combo;
@@ -189,11 +190,11 @@ namespace Host
         T Get<T>(XElement e, string attribute, Control ctl, T otherwise, params object[] more)
         {
             string name = Attr(e, attribute);
-            return name != null && Call(name, new object[] { ctl }.Concat(more).ToArray()) is T value ? value : otherwise;
+            return name != null && Call(true, name, new object[] { ctl }.Concat(more).ToArray()) is T value ? value : otherwise;
         }
 
         /// <summary>A failing callback is reported on stderr and gives the default, as Office ignores it.</summary>
-        object Call(string name, params object[] args)
+        object Call(bool getter, string name, params object[] args)
         {
             if (name == null || target == null)
             {
@@ -208,6 +209,11 @@ namespace Host
             try
             {
                 return method.Invoke(target, args);
+            }
+            catch (TargetInvocationException) when (getter && debug == null)
+            {
+                // Office ignores a failing get* callback silently (set HOST_DEBUG to see them).
+                return null;
             }
             catch (TargetInvocationException ex)
             {
