@@ -104,9 +104,9 @@ namespace TelnoRa
                                 {
                                     Shape answerShape = null;
 
-                                    m_parser.SetAnswerLabel(Questions[i].Id, j, "", out answerShape);
-                                    PowerPointHelpers.DeleteTag(shape, "EZ_ANSWER_" + j + "_LINE");
-                                    orphansList.Remove(j);
+                                    m_parser.SetAnswerLabel(Questions[i].Id, answerIndex[j], "", out answerShape);
+                                    PowerPointHelpers.DeleteTag(shape, "EZ_ANSWER_" + answerIndex[j] + "_LINE");
+                                    orphansList.Remove(answerIndex[j]);
                                 }
                             }
                             m_parser.SetAnswersIndex(shape, orphansList);
@@ -125,8 +125,9 @@ namespace TelnoRa
         }
 
         /// <summary>
-        /// Deletes the shapes of these questions and every counter and timer shape on the slide,
-        /// whichever question they served. It also removes the slide's question id list.
+        /// Deletes the shapes of these questions and every counter, timer and vote indicator
+        /// shape on the slide, whichever question they served. It also removes the slide's
+        /// question id list.
         /// </summary>
         public void Delete()
         {
@@ -139,6 +140,7 @@ namespace TelnoRa
                     {
                         case ObjectType.COUNTER:
                         case ObjectType.TIMER:
+                        case ObjectType.VOTEINDICATOR:
                             shapesToDelete.Add(shape);
                             break;
 

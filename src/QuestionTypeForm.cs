@@ -395,7 +395,7 @@ namespace TelnoRa
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(385, 293);
+            this.ClientSize = new System.Drawing.Size(385, 630);
             this.Controls.Add(this.bt_questionBet);
             this.Controls.Add(this.la_questionBet);
             this.Controls.Add(this.bt_questionAssembly);
@@ -426,8 +426,7 @@ namespace TelnoRa
 		#endregion
 
         /// <summary>
-        /// This handler matches the other type buttons. It opens the bet editor, and its button
-        /// sits below the visible client height of the form.
+        /// This handler matches the other type buttons. It opens the bet editor.
         /// </summary>
         private void bt_questionBet_Click(object sender, EventArgs e)
         {
