@@ -1053,7 +1053,7 @@ namespace TelnoRa
                 result.Questions.RemoveAll(q => Questions.Find( q2 => q.Id == q2.Id) == null);
 
                 // cleanup if no more questions
-                if (result.Questions.Count == 0)
+                if (result.RelatedQuestions().Count == 0)
                 {
                     PowerPoint.Slide slide = Presentation.Slides.FindBySlideID(result.SlideId);
                     if (slide != null)
