@@ -1122,10 +1122,6 @@ namespace TelnoRa
             if (Show == false && Questions.Count > 0)
             {
                 Show = true;
-                if (!Simulated)
-                {
-                    Bases.Open(DeviceOptions);
-                }
                 AskResultNameForm behaviorForm = new AskResultNameForm(this);
                 if (behaviorForm.ShowDialog() == DialogResult.OK)
                 {
@@ -1137,6 +1133,12 @@ namespace TelnoRa
                 if (Answers.Count > 0 && MessageBox.Show(Locale.GetString("Vote_ResetOrReuseAnswers"), "TelnoRa", MessageBoxButtons.YesNo) == DialogResult.Yes)
                 {
                     Answers.Clear();
+                }
+                // The base is opened once the dialogs are closed: it answers while they are open,
+                // and its "OK" must find the client set below.
+                if (!Simulated)
+                {
+                    Bases.Open(DeviceOptions);
                 }
                 if (VoteMode == VoteMode.INTERNET)
                 {

@@ -464,24 +464,13 @@ namespace TelnoRa
                 this.m_message             = new EzMessage();
             }
 
-            // Bytes are read only up to the end of the buffer; anything beyond that is handled by
-            // the wrap branch below.
+            // Bytes are read only up to the end of the buffer; the rest stays in the port and is
+            // read at the end of this method, once the frames before it have made room.
             int bytes_space_left_at_end = m_message_buffer_length - m_message_write_index;
-            int bytes_to_read_at_end    = (port.BytesToRead <= bytes_space_left_at_end) ? port.BytesToRead : bytes_space_left_at_end;
-            /* bytes_left_to_read_at_beginning > 0 if port.BytesToRead > bytes_space_left_at_end */
-            int bytes_left_to_read_at_beginning = (port.BytesToRead > bytes_space_left_at_end) ? port.BytesToRead - bytes_space_left_at_end : 0;
+            int bytes_to_read_at_end    = Math.Min(port.BytesToRead, bytes_space_left_at_end);
 
             port.Read(this.m_message_buffer, m_message_write_index, bytes_to_read_at_end);
             m_message_write_index += bytes_to_read_at_end;
-            m_message_write_index %= m_message_buffer_length;
-            /* overloop detected, fill beginning of internal buffer */
-            if (bytes_left_to_read_at_beginning > 0)
-            {
-                // The wrap read overwrites the start of the buffer, which may hold the frame that
-                // is still being assembled.
-                port.Read(this.m_message_buffer, 0, Math.Min(bytes_left_to_read_at_beginning, m_message_buffer_length));
-                m_message_write_index = Math.Min(bytes_left_to_read_at_beginning, m_message_buffer_length);
-            }
 
             /* a command may have been sent several times, retry until fully processed */
             bool retry = true;
@@ -572,6 +561,11 @@ namespace TelnoRa
                     default:
                         break;
                 }
+            }
+            /* more bytes are waiting: read them into the room left by the processed frames */
+            if (bytes_to_read_at_end > 0 && port.BytesToRead > 0)
+            {
+                SerialPort_DataReceived(sender, e);
             }
         }
 
