@@ -1053,7 +1053,7 @@ namespace TelnoRa
                 result.Questions.RemoveAll(q => Questions.Find( q2 => q.Id == q2.Id) == null);
 
                 // cleanup if no more questions
-                if (result.Questions.Count == 0)
+                if (result.RelatedQuestions().Count == 0)
                 {
                     PowerPoint.Slide slide = Presentation.Slides.FindBySlideID(result.SlideId);
                     if (slide != null)
@@ -1122,10 +1122,6 @@ namespace TelnoRa
             if (Show == false && Questions.Count > 0)
             {
                 Show = true;
-                if (!Simulated)
-                {
-                    Bases.Open(DeviceOptions);
-                }
                 AskResultNameForm behaviorForm = new AskResultNameForm(this);
                 if (behaviorForm.ShowDialog() == DialogResult.OK)
                 {
@@ -1137,6 +1133,12 @@ namespace TelnoRa
                 if (Answers.Count > 0 && MessageBox.Show(Locale.GetString("Vote_ResetOrReuseAnswers"), "TelnoRa", MessageBoxButtons.YesNo) == DialogResult.Yes)
                 {
                     Answers.Clear();
+                }
+                // The base is opened once the dialogs are closed: it answers while they are open,
+                // and its "OK" must find the client set below.
+                if (!Simulated)
+                {
+                    Bases.Open(DeviceOptions);
                 }
                 if (VoteMode == VoteMode.INTERNET)
                 {
