@@ -372,6 +372,7 @@ namespace TelnoRa
                     PopulateVoteModes();
                     PopulateLocation();
                     PopulateUsers();
+                    UpdateGroupList();
                 }
                 // The name is recorded even when reading fails, so the next save writes the
                 // current data under the newly chosen name.
@@ -644,9 +645,8 @@ namespace TelnoRa
                                 // code page, so characters missing from the default page may
                                 // change.
                                 tmpUser.Name = Encoding.Default.GetString(Encoding.Convert(ansi, Encoding.Default, ansi.GetBytes(fields[0])));
-                                // An address field needs at least two characters to be read. A
-                                // single character falls back to the generated address.
-                                if (fields.Length > 1 && fields[1].Length > 1)
+                                // An empty address field falls back to the generated address.
+                                if (fields.Length > 1 && fields[1].Length > 0)
                                 {
                                     Address tmpAddr = Address.Read(fields[1]);
                                     tmpUser.Address = (Address)tmpAddr.Clone();
@@ -682,6 +682,7 @@ namespace TelnoRa
                     // Users added before a failure remain in m_listUsersTemp, but the view is
                     // refreshed only when the whole file succeeds.
                     PopulateUsers();
+                    UpdateGroupList();
                     sr.Close();
                 }
                 catch (Exception)
