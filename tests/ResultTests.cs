@@ -242,5 +242,28 @@ namespace TelnoRa.Tests
 
             Assert.Equal(8, Sum(Chart(slide, Graph.XlChartType.xl3DBarClustered), 2));
         }
+
+        [Fact]
+        public void ResultShownAfterTheVoteIsDrawnFromItsAnswersAndKeyDTogglesIt()
+        {
+            Start(2);
+            Qcm(1, "Which colour?");
+            PowerPoint.Slide slide = Result<HistogramOptionsControl>(2, "Histogram", o => { });
+            presentation.Simulated = true;
+            Dialogs.Answer<AskResultNameForm>(form => Dialogs.Click(form, "bt_validate"));
+            presentation.Presentation.SlideShowSettings.Run();
+            ShowTests.Key("q");
+            ShowTests.WaitFor(() => presentation.Answers.Count == 1 && presentation.Answers[0].Answers.Count == 4);
+            ShowTests.Key("w");
+            ShowTests.WaitFor(() => !presentation.VoteActive);
+
+            presentation.Presentation.SlideShowWindow.View.Next();
+            Graph.Chart chart = Chart(slide, Graph.XlChartType.xl3DBarClustered);
+            Assert.Equal(4, Sum(chart, 2));
+            ShowTests.Key("d");
+            ShowTests.WaitFor(() => chart.Application.DataSheet.Cells.NumberFormat == "###%");
+            Assert.Equal(1.0, Sum(chart, 2), 6);
+            presentation.Presentation.SlideShowWindow.View.Exit();
+        }
     }
 }

@@ -13,13 +13,13 @@ namespace TelnoRa.Tests
         /// Presses a key on the X display, where the add-in's keyboard thread reads it. That
         /// thread rests 500 ms after each key it sees.
         /// </summary>
-        static void Key(string key)
+        internal static void Key(string key)
         {
             Thread.Sleep(600);
             Process.Start("xdotool", "keydown " + key + " sleep 0.15 keyup " + key).WaitForExit();
         }
 
-        static void WaitFor(Func<bool> condition)
+        internal static void WaitFor(Func<bool> condition)
         {
             for (int i = 0; i < 200 && !condition(); i++)
             {
@@ -34,6 +34,7 @@ namespace TelnoRa.Tests
             Dialogs.Answer<QuestionQCMForm>(form => Dialogs.Click(form, "bt_validate"));
             AddIn.Ribbon.QuestionQCMClick(AddIn.Control);
             presentation.Simulated = true;
+            presentation.Users.Clear();
             for (int i = 1; i <= users; i++)
             {
                 presentation.Users.Add(new User { Id = User.UniqueID(), Name = "User " + i, Address = new Address(AddressType.SUNVOTE, presentation.Location, i.ToString()) });
@@ -98,9 +99,11 @@ namespace TelnoRa.Tests
             Key("g");
             WaitFor(() => presentation.EventManager.ResultStatusForm != null && presentation.EventManager.ResultStatusForm.IsHandleCreated);
 
+            // Under Mono, dialogs shown on different threads close last opened first (README).
+            presentation.EventManager.ResultStatusForm.CrossThreadClose();
+            WaitFor(() => presentation.EventManager.ResultStatusForm == null);
             presentation.Presentation.SlideShowWindow.View.Exit();
             Assert.Null(presentation.EventManager.VoteStatusForm);
-            Assert.Null(presentation.EventManager.ResultStatusForm);
         }
 
         [Fact]
