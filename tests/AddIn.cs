@@ -51,10 +51,15 @@ namespace TelnoRa.Tests
         }
 
         /// <summary>
-        /// A new presentation with that many empty slides, the first one selected.
+        /// A new presentation with that many empty slides, the first one selected, and no users.
         /// </summary>
         public static EzPresentation NewPresentation(int slides = 1)
         {
+            // Each test starts with no saved users sessions, so none inherits another's users.
+            if (Directory.Exists(Path.Combine(Home, "Users")))
+            {
+                Directory.Delete(Path.Combine(Home, "Users"), true);
+            }
             PowerPoint.Presentation presentation = Application.Presentations.Add();
             for (int i = 1; i <= slides; i++)
             {
