@@ -117,42 +117,35 @@ namespace SunVote
         protected abstract void Raise(string baseTag, int id, string keys, double time);
     }
 
-    public class Choices : Transaction
+    /// <summary>The transactions whose presses carry a time.</summary>
+    public abstract class TimedTransaction : Transaction
     {
         public event KeyStatusEventHandler KeyStatus;
+
+        protected override void Raise(string baseTag, int id, string keys, double time)
+        {
+            KeyStatus?.Invoke(baseTag, id, keys, time);
+        }
+    }
+
+    public class Choices : TimedTransaction
+    {
         public int OptionsMode { get; set; }
         public int Options { get; set; }
         public int OptionalN { get; set; }
-
-        protected override void Raise(string baseTag, int id, string keys, double time)
-        {
-            KeyStatus?.Invoke(baseTag, id, keys, time);
-        }
     }
 
-    public class Sequence : Transaction
+    public class Sequence : TimedTransaction
     {
-        public event KeyStatusEventHandler KeyStatus;
         public int OptionsMode { get; set; }
         public int OptionalCount { get; set; }
         public int OptionalN { get; set; }
-
-        protected override void Raise(string baseTag, int id, string keys, double time)
-        {
-            KeyStatus?.Invoke(baseTag, id, keys, time);
-        }
     }
 
-    public class Number : Transaction
+    public class Number : TimedTransaction
     {
-        public event KeyStatusEventHandler KeyStatus;
         public int Min { get; set; }
         public int Max { get; set; }
-
-        protected override void Raise(string baseTag, int id, string keys, double time)
-        {
-            KeyStatus?.Invoke(baseTag, id, keys, time);
-        }
     }
 
     public class Grade : Transaction
