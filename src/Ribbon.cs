@@ -91,7 +91,7 @@ namespace TelnoRa
         public bool QuestionMenuVisible(IRibbonControl control)
         {
             // Verify if has no questions on current slide
-            if (Globals.ThisAddIn.Application.ActiveWindow.Selection != null && Globals.ThisAddIn.Application.ActiveWindow.Selection.SlideRange.Count > 0)
+            if (Globals.ThisAddIn.ActiveEzPresentation != null && Globals.ThisAddIn.Application.ActiveWindow.Selection != null && Globals.ThisAddIn.Application.ActiveWindow.Selection.SlideRange.Count > 0)
             {
                 // PowerPoint collections are 1-based, so index 1 is the first selected slide.
                 Microsoft.Office.Interop.PowerPoint.Slide slide = Globals.ThisAddIn.Application.ActiveWindow.Selection.SlideRange[1];
@@ -257,7 +257,7 @@ namespace TelnoRa
         public bool QuestionDeleteVisible(IRibbonControl control)
         {
             // Verify if has questions on current slide
-            if (Globals.ThisAddIn.Application.ActiveWindow.Selection != null && Globals.ThisAddIn.Application.ActiveWindow.Selection.SlideRange.Count > 0)
+            if (Globals.ThisAddIn.ActiveEzPresentation != null && Globals.ThisAddIn.Application.ActiveWindow.Selection != null && Globals.ThisAddIn.Application.ActiveWindow.Selection.SlideRange.Count > 0)
             {
                 Microsoft.Office.Interop.PowerPoint.Slide slide = Globals.ThisAddIn.Application.ActiveWindow.Selection.SlideRange[1];
                 List<Question> questions = Globals.ThisAddIn.ActiveEzPresentation.FindQuestionsFromSlide(slide);
@@ -286,7 +286,7 @@ namespace TelnoRa
         public bool QuestionOptionsVisible(IRibbonControl control)
         {
             // Verify if has questions on current slide
-            if (Globals.ThisAddIn.Application.ActiveWindow.Selection != null && Globals.ThisAddIn.Application.ActiveWindow.Selection.SlideRange.Count > 0)
+            if (Globals.ThisAddIn.ActiveEzPresentation != null && Globals.ThisAddIn.Application.ActiveWindow.Selection != null && Globals.ThisAddIn.Application.ActiveWindow.Selection.SlideRange.Count > 0)
             {
                 Microsoft.Office.Interop.PowerPoint.Slide slide = Globals.ThisAddIn.Application.ActiveWindow.Selection.SlideRange[1];
                 List<Question> questions = Globals.ThisAddIn.ActiveEzPresentation.FindQuestionsFromSlide(slide);
