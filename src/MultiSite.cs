@@ -588,6 +588,8 @@ namespace TelnoRa
         {
             // Create an instance of the form.
             MultiSite.MultiSiteStatusForm = new MultiSiteStatusForm();
+            // A status answer that came before the form was up is lost: ask again once it shows.
+            MultiSite.MultiSiteStatusForm.Shown += (sender, e) => PostEvent(new Event(EventType.STATUS_MULTISITE));
             // Start the app. 
             MultiSite.MultiSiteStatusForm.ShowDialog();
 

@@ -88,10 +88,11 @@ namespace Relay
             }
             Console.WriteLine("{0} {1} logged in to session {2}", role, location, session);
             // E ends the loop; the peer closes its other connection itself.
-            while ((p = Read(sock)) != null && p[0] != 'E')
+            while ((p = Read(sock)) != null)
                 lock (s_lock)
                 {
                     Console.WriteLine("{0} {1}: {2}", role, location, p);
+                    if (p[0] == 'E') break;
                     if (p[0] == 'G') Send(sock, "H" + g.Master + ";" + string.Join("|", g.Slaves));
                     if ((p[0] == 'L' || p[0] == 'M') && role == 'A') foreach (Socket d in g.SlaveData.Values) Send(d, p);
                     if (p[0] == 'N' && role != 'A' && g.MasterData != null) Send(g.MasterData, p);
