@@ -39,7 +39,7 @@ namespace TelnoRa.Tests
         {
             // cp keeps the links named "Images\X.ico" that GDI+ needs for the ribbon's icons.
             Directory.CreateDirectory(Home);
-            System.Diagnostics.Process.Start("cp", "-a \"" + Path.Combine(Root, "home") + "/.\" \"" + Home + "\"").WaitForExit();
+            System.Diagnostics.Process.Start("sh", "-c 'cp -a \"$0\"/Images* \"$1\"' \"" + Path.Combine(Root, "home") + "\" \"" + Home + "\"").WaitForExit();
             Utilities.SetHomeDirectory(Home);
             Utilities.SetLanguage("en-US");
             Services services = new Services();
