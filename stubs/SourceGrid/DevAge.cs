@@ -38,7 +38,10 @@ namespace DevAge.Shell
 {
     public static class Utilities
     {
-        /// <summary>Opens the file in its default program: the shell on Windows, else xdg-open when installed, else nothing.</summary>
+        /// <summary>
+        /// Opens the file in its default program: the shell on Windows, else xdg-open when installed, else nothing.
+        /// xdg-open gets the path with '/' separators: only Mono's own file calls map the add-in's '\' ones.
+        /// </summary>
         public static void OpenFile(string path)
         {
             if ( Environment.OSVersion.Platform == PlatformID.Win32NT )
@@ -49,7 +52,7 @@ namespace DevAge.Shell
             string opener = (Environment.GetEnvironmentVariable("PATH") ?? "").Split(Path.PathSeparator)
                 .Where(dir => dir.Length > 0).Select(dir => Path.Combine(dir, "xdg-open")).FirstOrDefault(File.Exists);
             if ( opener != null )
-                Process.Start(new ProcessStartInfo(opener, "\"" + path + "\"") { UseShellExecute = false })?.Dispose();
+                Process.Start(new ProcessStartInfo(opener, "\"" + path.Replace('\\', '/') + "\"") { UseShellExecute = false })?.Dispose();
         }
     }
 }
