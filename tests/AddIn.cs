@@ -69,6 +69,27 @@ namespace TelnoRa.Tests
             return ThisAddIn.ActiveEzPresentation;
         }
 
+        /// <summary>
+        /// A histogram of every question on that slide, made through ResultForm.
+        /// </summary>
+        public static void Histogram(PowerPoint.Slide slide)
+        {
+            slide.Select();
+            Dialogs.Answer<ResultForm>(form =>
+            {
+                foreach (ListViewItem item in Dialogs.Get<ListView>(form, "lv_questionSelection").Items)
+                {
+                    item.Checked = true;
+                }
+                Dialogs.Click(form, "bt_questionsToUsers");
+                Dialogs.Click(form, "bt_usersToResultType");
+                ComboBox types = Dialogs.Get<ComboBox>(form, "cb_resultType");
+                types.SelectedIndex = types.Items.IndexOf(Locale.GetString("ResultForm_ResultType_Histogram"));
+                Dialogs.Click(form, "bt_validate");
+            });
+            Ribbon.ResultClick(Control);
+        }
+
         public static PowerPoint.Slide Slide
         {
             get { return Application.ActiveWindow.View.Slide; }

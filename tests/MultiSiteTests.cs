@@ -130,17 +130,7 @@ namespace TelnoRa.Tests
         {
             EzPresentation presentation = Presentation("LOCAL:1", "PARIS:7", "PARIS:12");
             PowerPoint.Slide slide = presentation.Presentation.Slides[2];
-            slide.Select();
-            Dialogs.Answer<ResultForm>(form =>
-            {
-                Dialogs.Get<ListView>(form, "lv_questionSelection").Items[0].Checked = true;
-                Dialogs.Click(form, "bt_questionsToUsers");
-                Dialogs.Click(form, "bt_usersToResultType");
-                ComboBox types = Dialogs.Get<ComboBox>(form, "cb_resultType");
-                types.SelectedIndex = types.Items.IndexOf(Locale.GetString("ResultForm_ResultType_Histogram"));
-                Dialogs.Click(form, "bt_validate");
-            });
-            AddIn.Ribbon.ResultClick(AddIn.Control);
+            AddIn.Histogram(slide);
             Run(presentation);
             Process site = Site("PARIS");
 

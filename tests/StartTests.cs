@@ -22,25 +22,6 @@ namespace TelnoRa.Tests
             AddIn.Ribbon.QuestionQCMClick(AddIn.Control);
         }
 
-        /// <summary>A histogram of every question on that slide, made in the result form.</summary>
-        static void Histogram(PowerPoint.Slide slide)
-        {
-            slide.Select();
-            Dialogs.Answer<ResultForm>(form =>
-            {
-                foreach (ListViewItem item in Dialogs.Get<ListView>(form, "lv_questionSelection").Items)
-                {
-                    item.Checked = true;
-                }
-                Dialogs.Click(form, "bt_questionsToUsers");
-                Dialogs.Click(form, "bt_usersToResultType");
-                ComboBox types = Dialogs.Get<ComboBox>(form, "cb_resultType");
-                types.SelectedIndex = types.Items.IndexOf(Locale.GetString("ResultForm_ResultType_Histogram"));
-                Dialogs.Click(form, "bt_validate");
-            });
-            AddIn.Ribbon.ResultClick(AddIn.Control);
-        }
-
         static object Call(string callback)
         {
             return typeof(Ribbon).GetMethod(callback).Invoke(AddIn.Ribbon, new object[] { AddIn.Control });
@@ -86,7 +67,7 @@ namespace TelnoRa.Tests
             EzPresentation presentation = AddIn.NewPresentation(2);
             PowerPoint.Slides slides = presentation.Presentation.Slides;
             Qcm(slides[1], "Kept in the file?");
-            Histogram(slides[2]);
+            AddIn.Histogram(slides[2]);
             string[] texts = AddIn.Texts(slides[1]).ToArray();
             string label = presentation.Results[0].GetLabel();
             string file = Path.Combine(AddIn.Home, "kept.ppt");
@@ -120,7 +101,7 @@ namespace TelnoRa.Tests
             EzPresentation presentation = AddIn.NewPresentation(2);
             PowerPoint.Slides slides = presentation.Presentation.Slides;
             Qcm(slides[1], "Copied?");
-            Histogram(slides[2]);
+            AddIn.Histogram(slides[2]);
 
             PowerPoint.Slide copy = slides[1].Duplicate();
             copy.Select();
@@ -166,8 +147,8 @@ namespace TelnoRa.Tests
             PowerPoint.Slides slides = presentation.Presentation.Slides;
             Qcm(slides[1], "First?");
             Qcm(slides[3], "Second?");
-            Histogram(slides[2]);
-            Histogram(slides[4]);
+            AddIn.Histogram(slides[2]);
+            AddIn.Histogram(slides[4]);
             slides[1].Select();
 
             Assert.Equal(new[] { "First?", "Second?" }, Enumerable.Range(0, AddIn.Ribbon.QuestionDropdown_GetItemCount(AddIn.Control))
