@@ -38,6 +38,7 @@ namespace TelnoRa
             this.Application.WindowActivate += new PowerPoint.EApplication_WindowActivateEventHandler(Application_WindowActivate);
             this.Application.WindowSelectionChange += new PowerPoint.EApplication_WindowSelectionChangeEventHandler(Application_WindowSelectionChange);
             this.Application.PresentationBeforeSave += new PowerPoint.EApplication_PresentationBeforeSaveEventHandler(Application_PresentationBeforeSave);
+            this.Application.PresentationSave += new PowerPoint.EApplication_PresentationSaveEventHandler(Application_PresentationSave);
             this.Application.SlideShowBegin += new PowerPoint.EApplication_SlideShowBeginEventHandler(Application_SlideShowBegin);
             this.Application.SlideShowNextSlide += new PowerPoint.EApplication_SlideShowNextSlideEventHandler(Application_SlideShowNextSlide);
             this.Application.SlideShowEnd += new PowerPoint.EApplication_SlideShowEndEventHandler(Application_SlideShowEnd);
@@ -96,6 +97,18 @@ namespace TelnoRa
             if (ezPresentation != null)
             {
                 ezPresentation.Save();
+            }
+        }
+
+        /// <summary>
+        /// Save As gives the presentation a new name: the results of its shows are kept under it.
+        /// </summary>
+        private void Application_PresentationSave(PowerPoint.Presentation presentation)
+        {
+            EzPresentation ezPresentation = Find(presentation);
+            if (ezPresentation != null)
+            {
+                ezPresentation.Name = presentation.Name;
             }
         }
 

@@ -299,6 +299,7 @@ namespace TelnoRa
                                     if (user != null)
                                     {
                                         Result result = new Result(Presentation, Presentation.Answers);
+                                        result.Questions.Add(m_selectedQuestion);
                                         ListViewItem item = new ListViewItem(user.Address.Location + ":" + user.Address.Display());
                                         item.SubItems.Add(user.Name);
                                         item.SubItems.Add(user.Group);

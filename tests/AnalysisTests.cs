@@ -19,11 +19,12 @@ namespace TelnoRa.Tests
         /// <summary>
         /// Two users of group Blue and two of Red made in the Users dialog, a QCM (first answer
         /// good) on slide 1 and a grade on slide 2, both voted in a show with the simulated base
-        /// and saved as session "Morning".
+        /// and saved as session "Morning" of the presentation, saved with Save As first.
         /// </summary>
         void Show()
         {
             presentation = AddIn.NewPresentation(2);
+            presentation.Presentation.SaveAs(Path.Combine(AddIn.Home, presentation.Name + ".ppt"));
             Dialogs.Answer<UsersForm>(form =>
             {
                 Dialogs.Click(form, "bt_removeall");

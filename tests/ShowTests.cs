@@ -86,6 +86,12 @@ namespace TelnoRa.Tests
         public void StatusAndResponseWindowsOpenOnTheirKeysAndCloseWithTheShow()
         {
             EzPresentation presentation = SimulatedQuestion(3);
+            // Answer n is worth n points, so each voter's score is the answer keyed.
+            QuestionQCM question = (QuestionQCM)presentation.Questions.Single();
+            for (int i = 0; i < 3; i++)
+            {
+                ((AnswerQCM)question.ListAnswers[i]).Points = i + 1;
+            }
             Dialogs.Answer<AskResultNameForm>(form => Dialogs.Click(form, "bt_validate"));
             presentation.Presentation.SlideShowSettings.Run();
             Key("q");
@@ -96,6 +102,10 @@ namespace TelnoRa.Tests
             Form status = presentation.EventManager.VoteStatusForm;
             status.Invoke(new Action(() => Dialogs.Get<ComboBox>(status, "cb_displayType").SelectedIndex = 1));
             WaitFor(() => (int)status.Invoke(new Func<int>(() => Dialogs.Get<ListView>(status, "lv_results").Items.Count)) == 3);
+            // The Voted view: the answer keyed, then the score in the last column.
+            string[][] voted = (string[][])status.Invoke(new Func<string[][]>(() => Dialogs.Get<ListView>(status, "lv_results").Items.Cast<ListViewItem>()
+                .Select(item => new[] { item.SubItems[3].Text, item.SubItems[6].Text }).ToArray()));
+            Assert.All(voted, row => Assert.Equal(row[0], row[1]));
             Key("g");
             WaitFor(() => presentation.EventManager.ResultStatusForm != null && presentation.EventManager.ResultStatusForm.IsHandleCreated);
 

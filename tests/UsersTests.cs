@@ -267,9 +267,13 @@ namespace TelnoRa.Tests
                 bases.SelectedIndex = 1;
                 SunVoteOptionsControl sunVote = Options<SunVoteOptionsControl>(form);
                 Dialogs.Get<TextBox>(sunVote, "txt_baseIDs").Text = "4";
-                Dialogs.Get<Button>(sunVote, "bt_autodetect").PerformClick();
                 ListBox list = Dialogs.Get<ListBox>(sunVote, "lv_messages");
-                Until(() => list.Items.Count > 0);
+                // Each click gets its answer, without leaving the control.
+                for (int click = 1; click <= 2; click++)
+                {
+                    Dialogs.Get<Button>(sunVote, "bt_autodetect").PerformClick();
+                    Until(() => list.Items.Count == click);
+                }
                 messages = list.Items.Cast<string>().ToList();
                 bases.SelectedIndex = 2;
                 SunVoteW52OptionsControl w52 = Options<SunVoteW52OptionsControl>(form);
@@ -280,7 +284,7 @@ namespace TelnoRa.Tests
                 Dialogs.Get<CheckBox>(form, "ch_simulate").Checked = true;
             });
 
-            Assert.Equal(new[] { string.Format(Locale.GetString("BaseM52_Available"), 4) }, messages);
+            Assert.Equal(Enumerable.Repeat(string.Format(Locale.GetString("BaseM52_Available"), 4), 2), messages);
             Assert.Equal("COM1", port);
             Assert.Equal(DeviceType.SUNVOTEW52, presentation.DeviceType);
             Assert.Equal("COM1", presentation.DeviceOptions.Port);

@@ -19,13 +19,9 @@ namespace SunVote
 
         public int BaseID { get; private set; } = 1;
 
-        /// <summary>Returns at once; BaseOnLine(id, 1) follows on the owner's thread. Opening an open connection does nothing.</summary>
+        /// <summary>Returns at once; BaseOnLine(id, 1) follows on the owner's thread, as a base answers every detection.</summary>
         public void Open(int connectType, string baseIds)
         {
-            if (m_open)
-            {
-                return;
-            }
             m_open = true;
             int id;
             BaseID = int.TryParse((baseIds ?? "").Split(',')[0].Trim(), out id) ? id : 1;

@@ -21,6 +21,7 @@ namespace Microsoft.Office.Interop.PowerPoint
     public delegate void EApplication_PresentationOpenEventHandler(Presentation Pres);
     public delegate void EApplication_PresentationCloseEventHandler(Presentation Pres);
     public delegate void EApplication_PresentationBeforeSaveEventHandler(Presentation Pres, ref bool Cancel);
+    public delegate void EApplication_PresentationSaveEventHandler(Presentation Pres);
     public delegate void EApplication_WindowActivateEventHandler(Presentation Pres, DocumentWindow Wn);
     public delegate void EApplication_WindowSelectionChangeEventHandler(Selection Sel);
     public delegate void EApplication_SlideShowBeginEventHandler(SlideShowWindow Wn);
@@ -55,6 +56,7 @@ namespace Microsoft.Office.Interop.PowerPoint
         public event EApplication_PresentationOpenEventHandler PresentationOpen;
         public event EApplication_PresentationCloseEventHandler PresentationClose;
         public event EApplication_PresentationBeforeSaveEventHandler PresentationBeforeSave;
+        public event EApplication_PresentationSaveEventHandler PresentationSave;
         public event EApplication_WindowActivateEventHandler WindowActivate;
         public event EApplication_WindowSelectionChangeEventHandler WindowSelectionChange;
         public event EApplication_SlideShowBeginEventHandler SlideShowBegin;
@@ -65,6 +67,7 @@ namespace Microsoft.Office.Interop.PowerPoint
         internal void OnOpen(Presentation p) => PresentationOpen?.Invoke(p);
         internal void OnClose(Presentation p) => PresentationClose?.Invoke(p);
         internal void OnBeforeSave(Presentation p, ref bool cancel) => PresentationBeforeSave?.Invoke(p, ref cancel);
+        internal void OnSave(Presentation p) => PresentationSave?.Invoke(p);
         internal void OnActivate(DocumentWindow w) => WindowActivate?.Invoke(w.Presentation, w);
         internal void OnSelection(Selection s) => WindowSelectionChange?.Invoke(s);
         internal void OnShowBegin(SlideShowWindow w) => SlideShowBegin?.Invoke(w);
@@ -148,7 +151,7 @@ namespace Microsoft.Office.Interop.PowerPoint
             SaveAs(FullName);
         }
 
-        /// <summary>Raises PresentationBeforeSave (the add-in writes its tags then), then writes the file.</summary>
+        /// <summary>Raises PresentationBeforeSave (the add-in writes its tags then), writes the file, then raises PresentationSave with the new Name.</summary>
         public void SaveAs(string FileName)
         {
             bool cancel = false;
@@ -161,6 +164,7 @@ namespace Microsoft.Office.Interop.PowerPoint
             Store.Write(this, full);
             FullName = full;
             Name = System.IO.Path.GetFileName(full);
+            Application.OnSave(this);
         }
 
         public void Close()
