@@ -195,6 +195,9 @@ namespace Host
     /// <summary>The slide show: a full window; Right/Space/Enter/PageDown next, Left/PageUp/Backspace previous, Escape ends.</summary>
     class ShowForm : Form
     {
+        /// <summary>Mono's own switch for a window, which its modal loop turns off beside the Enabled property.</summary>
+        static readonly System.Reflection.MethodInfo enableWindow = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUI")
+            ?.GetMethod("EnableWindow", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
         readonly PowerPoint.SlideShowWindow window;
         readonly SlideView view = new SlideView { Dock = DockStyle.Fill, ShowMode = true };
         readonly Timer timer = new Timer { Interval = 200 };
@@ -220,7 +223,15 @@ namespace Host
             }
             buttons.Controls.Add(status);
             Controls.AddRange(new Control[] { view, buttons });
-            timer.Tick += (s, e) => Act(null);
+            timer.Tick += (s, e) =>
+            {
+                // Mono's modal windows disable every window of the program, also those of other
+                // threads. In PowerPoint the add-in's windows on threads of their own (the MultiSite
+                // window) leave the show usable.
+                Enabled = true;
+                enableWindow?.Invoke(null, new object[] { Handle, true });
+                Act(null);
+            };
             timer.Start();
             Shown += (s, e) =>
             {
