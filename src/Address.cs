@@ -81,8 +81,8 @@ namespace TelnoRa
                         this.Value = displayAddress;
                         break;
                     case AddressType.TCP:
-                        // TCP addresses always get this fixed value; displayAddress is not used.
-                        this.Value = "192.168.0.100";
+                        // TCP addresses keep displayAddress as given.
+                        this.Value = displayAddress;
                         break;
                 }
             }
@@ -337,7 +337,7 @@ namespace TelnoRa
 
         public override bool Equals(object o)
         {
-            return true;
+            return this == (o as Address);
         }
         public override int GetHashCode()
         {
