@@ -1124,6 +1124,7 @@ namespace TelnoRa {
             int row = 0;
 
             ResetGrid();
+            InitializeQuestions();
             List<string> results = Utilities.GetResults(Presentation.Name);
             grid_results.Redim(0, 2);
 
