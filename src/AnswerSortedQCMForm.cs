@@ -200,7 +200,7 @@ namespace TelnoRa
         private void num_position_ValueChanged(object sender, EventArgs e)
         {
             if (num_position.Value < 1) num_position.Value = 1;
-            num_position.Value = Math.Min(m_question.Answers().Count, num_position.Value);
+            num_position.Value = Math.Min(Math.Max(1, m_question.Answers().Count), num_position.Value);
         }
     }
 }
