@@ -55,15 +55,19 @@ namespace TelnoRa {
         [DllImport("user32.dll", CharSet = CharSet.Auto, ExactSpelling = true)]
         private static extern short GetKeyState(int keyCode);
 
+        [DllImport("user32.dll", ExactSpelling = true)]
+        private static extern short GetAsyncKeyState(int vKey);
+
 
         /// <summary>
-        /// The high bit of the returned short marks the key as down (value negative), and the low
-        /// bit marks it as toggled. For example, 0x8001 (-32767) gives Down | Toggled.
+        /// The high bit of the asynchronous key state marks the key as down (value negative), and
+        /// the low bit of the thread's key state marks it as toggled. For example, 0x8001 (-32767)
+        /// gives Down | Toggled.
         /// </summary>
         private static KeyStates GetKeyState(Keys key) {
             KeyStates state = KeyStates.None;
             short keyState = GetKeyState((int)key);
-            if (keyState < 0) state |= KeyStates.Down;
+            if (GetAsyncKeyState((int)key) < 0) state |= KeyStates.Down;
             if (Convert.ToBoolean(keyState & 1)) state |= KeyStates.Toggled;
             return state;
         }

@@ -1,4 +1,4 @@
-/* Stand-in for user32's GetKeyState under Mono: reads the real keyboard state of the X display ($DISPLAY). */
+/* Stand-in for user32's GetKeyState and GetAsyncKeyState under Mono: reads the real keyboard state of the X display ($DISPLAY). */
 #include <pthread.h>
 #include <X11/Xlib.h>
 #include <X11/keysym.h>
@@ -66,4 +66,10 @@ short GetKeyState(int vk)
     }
     pthread_mutex_unlock(&lock);
     return result ? (short)0x8000 : 0;
+}
+
+/* The X display's keymap is the same for every thread, so this answers as GetKeyState does. */
+short GetAsyncKeyState(int vk)
+{
+    return GetKeyState(vk);
 }
