@@ -194,9 +194,9 @@ namespace TelnoRa
                             passed = yesCount >= ( total / 2 + 1 );
                             break;
                         case QuestionAssembly.EResolutionType.MAJORITY_TWOTHIRDS:
-                            // The two-thirds share is truncated, with at least 1 required. For
-                            // example, total 10 needs 6 and total 9 needs 6.
-                            passed = yesCount >= Math.Max( 1, (Int32)( total * 2d / 3d ) );
+                            // The two-thirds share is rounded up, with at least 1 required. For
+                            // example, total 10 needs 7 and total 9 needs 6.
+                            passed = yesCount >= Math.Max( 1, ( total * 2 + 2 ) / 3 );
                             break;
                         case QuestionAssembly.EResolutionType.MAJORITY_UNANIMITY:
                             // When the total is 0 this is true, but the verdict cell stays blank

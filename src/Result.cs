@@ -1202,10 +1202,10 @@ namespace TelnoRa
                         result = (pour >= (votants / 2 + 1));
                         break;
                     case QuestionAssembly.EResolutionType.MAJORITY_TWOTHIRDS:
-                        // The two-thirds threshold is truncated toward zero and never drops below
-                        // 1. With 9 votes it is 6, and with 10 votes 20/3 gives 6. With no votes
-                        // the threshold is 1, so nothing is adopted.
-                        result = (pour >= Math.Max(1, (int)((2 * votants) / 3)));
+                        // The two-thirds threshold is rounded up and never drops below 1. With 9
+                        // votes it is 6, and with 10 votes 20/3 gives 7. With no votes the
+                        // threshold is 1, so nothing is adopted.
+                        result = (pour >= Math.Max(1, (2 * votants + 2) / 3));
                         break;
                     case QuestionAssembly.EResolutionType.MAJORITY_UNANIMITY:
                         // Unanimity compares the "pour" count with all counted votes, abstentions
