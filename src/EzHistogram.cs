@@ -1383,7 +1383,7 @@ namespace TelnoRa
 											double count = 0;
 											foreach (Question q in questions)
 											{
-												score += this.Result.Grade(q, u);
+												score += this.Result.Grade(q, u) / (this.Result.UseWeight ? u.Weight : 1);
 												count++;
 											}
 											data[1 + k + 1, (1 + j + 1)] = score / count;
