@@ -1359,7 +1359,7 @@ namespace TelnoRa
                     m_multisiteThread = new Thread(MultisiteThread);
                     m_multisiteThread.Name = "Multisite";
                     m_multisiteThread.Priority = ThreadPriority.Normal;
-                    m_multisiteThread.SetApartmentState(ApartmentState.MTA);
+                    m_multisiteThread.SetApartmentState(ApartmentState.STA);
                     m_multisiteThread.Start();
                 }
             }
@@ -1386,9 +1386,11 @@ namespace TelnoRa
         private void MultisiteThread()
         {
             // Runs first on the new thread: registers the add-in as this thread's OLE message
-            // filter and stores the filter it replaces in Globals.ThisAddIn.oldMessageFilter. This
-            // thread is MTA, and the filter governs how COM calls made from it are handled.
-            CoRegisterMessageFilter(Globals.ThisAddIn, out Globals.ThisAddIn.oldMessageFilter);
+            // filter and keeps the filter it replaces in a local. This
+            // thread is STA, and the filter governs how COM calls made from it are handled.
+            IMessageFilter threadOldFilter;
+            int filterResult = CoRegisterMessageFilter(Globals.ThisAddIn, out threadOldFilter);
+            Utilities.Trace("EzPresentation::MultisiteThread() CoRegisterMessageFilter returned " + filterResult);
  
             Utilities.Trace("EzPresentation::MultisiteThread() Started");
             // StartMultisite sets m_multisiteThreadActive to true before Start, so this loop
@@ -1401,6 +1403,8 @@ namespace TelnoRa
             // Blocks until the online job returns. StopMultisite calls MultiSite.Abort before it
             // joins this thread, and that is what lets this call end.
             MultiSite.DoJob(this);
+            IMessageFilter unusedFilter;
+            CoRegisterMessageFilter(threadOldFilter, out unusedFilter);
             Utilities.Trace("EzPresentation::MultisiteThread() Done");
         }
     }
