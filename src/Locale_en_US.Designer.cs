@@ -26,7 +26,7 @@ namespace TelnoRa {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("TelnoRa.Locale.fr_FR", typeof(Locale_fr_FR).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("TelnoRa.Locale.en_US", typeof(Locale_en_US).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
