@@ -84,9 +84,9 @@ namespace TelnoRa
             received = 0;
             Byte[] bytes = new Byte[1024 * 512];
             int numBytes;
-            // A single Receive can return fewer bytes than asked for; a short read here drops the
-            // frame.
-            numBytes = sock.Receive(bytes, 6, SocketFlags.None);
+            // Reads repeat until each field is complete; a short read here means the peer closed
+            // and the frame is dropped.
+            numBytes = ReceiveAll(sock, bytes, 6);
             received += numBytes;
             if (numBytes == 6)
             {
@@ -111,7 +111,7 @@ namespace TelnoRa
 
                             if (length > 1)
                             {
-                                numBytes = sock.Receive(bytes, length - 1, SocketFlags.None);
+                                numBytes = ReceiveAll(sock, bytes, length - 1);
                                 received += numBytes;
 
                                 if (numBytes == length - 1)
@@ -132,6 +132,17 @@ namespace TelnoRa
 
 
             return packet;
+        }
+        private static int ReceiveAll(Socket sock, Byte[] buffer, int size)
+        {
+            int total = 0;
+            while (total < size)
+            {
+                int n = sock.Receive(buffer, total, size - total, SocketFlags.None);
+                if (n == 0) break;
+                total += n;
+            }
+            return total;
         }
         public static int SendPacket(Socket sock, Packet packet)
         {
@@ -164,6 +175,7 @@ namespace TelnoRa
             Byte[] recvbytes = new Byte[1024];
             bool connected = false;
             Utilities.Trace("MultiSite Thread started");
+            Socket socket = null;
             // Servers are tried in order until one accepts the login. The loop ends once connected
             // is set.
             for (int i = 0; i < s_servers.Count && !connected; i++)
@@ -181,7 +193,7 @@ namespace TelnoRa
                     IPAddress ipAddr = ipHost.AddressList[0];
                     IPEndPoint ipEndPoint = new IPEndPoint(ipAddr, s_port);
 
-                    Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+                    socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
                     socket.Connect(ipEndPoint);
                     Utilities.Trace("MultiSite Thread connected to {0}", socket.RemoteEndPoint.ToString());
 
@@ -356,6 +368,13 @@ namespace TelnoRa
                 catch (Exception e)
                 {
                     Utilities.Trace("Unexpected exception : {0}", e.ToString());
+                }
+                finally
+                {
+                    s_running = false;
+                    WaitNotificationThread();
+                    if (socket != null) socket.Close();
+                    ShowMultiSiteStatus(false);
                 }
             }
             
@@ -566,6 +585,10 @@ namespace TelnoRa
             else
             {
                 // Close the MultiSiteStatusForm
+                while (s_multiSiteStatusThread != null && s_multiSiteStatusThread.IsAlive && (MultiSiteStatusForm == null || !MultiSiteStatusForm.IsHandleCreated))
+                {
+                    Thread.Sleep(10);
+                }
                 if (MultiSiteStatusForm != null)
                 {
                     MultiSiteStatusForm.CrossThreadClose();
