@@ -94,8 +94,8 @@ namespace TelnoRa
         }
 
         /// <summary>
-        /// Gives 0-based inclusive bounds for a 1-based line split on \r. For "ab\rcd" and line 2,
-        /// start is 3 and end is 4.
+        /// Gives 0-based inclusive bounds for a 1-based line split on \r or \v, as the line tags
+        /// count them. For "ab\rcd" and line 2, start is 3 and end is 4.
         /// </summary>
         public static void FindLineRange(string text, int line, out int start, out int end)
         {
@@ -105,13 +105,13 @@ namespace TelnoRa
             end = text.Length - 1;
             while (i-- > 0)
             {
-                // When line is 1, start stays 0 and end stops at the first \r, so the separator is
-                // part of the range.
+                // When line is 1, start stays 0 and end stops at the first break, so the separator
+                // is part of the range.
                 if (line > 1)
                 {
                     start = end + 1;
                 }
-                end = text.IndexOf('\r', pos);
+                end = text.IndexOfAny(new char[] { '\r', (char)0x0B }, pos);
                 if (end != -1)
                 {
                     pos = end + 1;
