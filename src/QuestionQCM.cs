@@ -354,7 +354,7 @@ namespace TelnoRa
 			bool ret = false;
             if (GuessDelay)
             {
-                return true;
+                return GuessedDelay(answer);
             }
 
             if (!IsValidAnswer(answer))
