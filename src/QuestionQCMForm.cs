@@ -362,6 +362,8 @@ namespace TelnoRa
             if (num_Answers.Value > QuestionQCM.MaximumAnswers())
                 num_Answers.Value = QuestionQCM.MaximumAnswers();
             num_AcceptedAnswers.Value = Math.Min(num_Answers.Value, num_AcceptedAnswers.Value);
+            // Read back labels edited in place while the list view mirrors the answers.
+            if (lv_answers.Items.Count == m_questionTemp.ListAnswers.Count) UpdateAnswers();
             if (num_Answers.Value < m_questionTemp.ListAnswers.Count)
             {
                 m_questionTemp.ListAnswers.RemoveRange((int)num_Answers.Value, m_questionTemp.ListAnswers.Count - (int)num_Answers.Value);

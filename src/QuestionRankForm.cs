@@ -515,6 +515,8 @@ namespace TelnoRa {
         private void num_Answers_ValueChanged(object sender, System.EventArgs e) {
             if(this.num_Answers.Value < 0) this.num_Answers.Value = 0;
             if(this.num_Answers.Value > QuestionRank.MaximumAnswers()) this.num_Answers.Value = QuestionRank.MaximumAnswers();
+            // Read back labels edited in place while the list view mirrors the answers.
+            if(this.lv_answers.Items.Count == this.m_questionTemp.ListAnswers.Count) this.UpdateAnswers();
         
             if(this.num_Answers.Value < this.m_questionTemp.ListAnswers.Count) {
                 this.m_questionTemp.ListAnswers.RemoveRange((int)this.num_Answers.Value, this.m_questionTemp.ListAnswers.Count - (int)this.num_Answers.Value);

@@ -680,6 +680,9 @@ namespace TelnoRa
             // Update accepted answers if it is necessary
             num_AcceptedAnswers.Value = Math.Min(num_Answers.Value, num_AcceptedAnswers.Value);
 
+            // Read back labels edited in place while the list view mirrors the answers.
+            if (lv_answers.Items.Count == m_questionTemp.ListAnswers.Count) UpdateAnswers();
+
             if (num_Answers.Value < m_questionTemp.ListAnswers.Count)
             {
                 // Extra answers are cut from the end. With 5 answers lowered to 3, indexes 3 and 4
