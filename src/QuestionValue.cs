@@ -173,8 +173,8 @@ namespace TelnoRa
             Decimal value;
             Value( answer, out value );
             // The exact match is checked first, so a correct answer inside the range still gets
-            // ScoreIfCorrect. HasCorrectAnswer is not checked here.
-            if ( value == CorrectAnswer ) score = ScoreIfCorrect;
+            // ScoreIfCorrect. The exact match only counts when HasCorrectAnswer is set.
+            if ( HasCorrectAnswer && value == CorrectAnswer ) score = ScoreIfCorrect;
             else if ( value >= RangeLowerLimit && value <= RangeUpperLimit ) score = ScoreIfInRange;
             return score;
         }
