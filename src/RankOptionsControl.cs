@@ -267,7 +267,7 @@ namespace TelnoRa
 		{
 			if (num_to.Value < 1) num_to.Value = 1;
 			if (num_to.Value < num_from.Value) num_to.Value = num_from.Value;
-			if (num_to.Value > this.Result.Presentation.Users.Count) num_to.Value = this.Result.Presentation.Users.Count;
+			if (num_to.Value > Math.Max(1, this.Result.Presentation.Users.Count)) num_to.Value = Math.Max(1, this.Result.Presentation.Users.Count);
 		}
 
 		/// <summary>
@@ -276,7 +276,7 @@ namespace TelnoRa
 		private void num_from_ValueChanged(object sender, EventArgs e)
 		{
 			if (num_from.Value < 1) num_from.Value = 1;
-			if (num_from.Value > this.Result.Presentation.Users.Count) num_from.Value = this.Result.Presentation.Users.Count;
+			if (num_from.Value > Math.Max(1, this.Result.Presentation.Users.Count)) num_from.Value = Math.Max(1, this.Result.Presentation.Users.Count);
 		}
 	}
 }
