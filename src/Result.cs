@@ -465,10 +465,10 @@ namespace TelnoRa
                     result = true;
                     break;
                 case UserRepartitionType.REPARTITION_GROUP:
-                    result = (Groups.Find(g => g.Name == user.Group) != null);
+                    result = (user != null && Groups.Find(g => g.Name == user.Group) != null);
                     break;
                 case UserRepartitionType.REPARTITION_USER:
-                    result = (Users.Find(u => u.Address == user.Address) != null);
+                    result = (user != null && Users.Find(u => u.Address == user.Address) != null);
                     break;
             }
 
@@ -937,7 +937,7 @@ namespace TelnoRa
                         }
 
 
-                        return sign * bet * question.MaximumScore() * (UseWeight ? answer.Weight : 1);
+                        return sign * bet * score * (UseWeight ? answer.Weight : 1);
                     }
                 }
                 else
