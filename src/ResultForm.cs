@@ -1108,6 +1108,9 @@ namespace TelnoRa
             // SelectedIndex is -1 when the text is typed rather than picked, which must not change
             // the current result.
             if (cb_currentResult.SelectedIndex >=0) {
+                SaveQuestionSelection ();
+                SaveUserSelection ();
+                SaveResultOptions ();
                 m_resultTemp = m_listResults [cb_currentResult.SelectedIndex];
                 // Merely switching to a result marks it MODIFIED, so every result visited gets
                 // saved.
@@ -1192,7 +1195,7 @@ namespace TelnoRa
         private void bt_validate_Click(object sender, System.EventArgs e)
         {
             // Saves only the result currently shown; others were saved when leaving them through
-            // New.
+            // New or the result list.
             SaveResult();
         }
 
@@ -1256,7 +1259,9 @@ namespace TelnoRa
         {
             // The typed text becomes the label at once, reading the text as it stood before this
             // key is applied.
-            m_resultTemp.Label = cb_currentResult.Text;
+            if (m_resultTemp != null) {
+                m_resultTemp.Label = cb_currentResult.Text;
+            }
         }
     }
 }
