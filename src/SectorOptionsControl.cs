@@ -229,9 +229,13 @@ namespace TelnoRa
         /// </summary>
         private void cb_repartitionType_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // Assumes a valid selection; clearing items in Populate can raise this event with
-            // index -1.
-            switch (m_availableRepartitions[cb_repartitionType.SelectedIndex])
+            // Clearing items in Populate can raise this event with index -1; nothing to update then.
+            int selectedIndex = cb_repartitionType.SelectedIndex;
+            if (selectedIndex < 0 || selectedIndex >= m_availableRepartitions.Count)
+            {
+                return;
+            }
+            switch (m_availableRepartitions[selectedIndex])
             {
                 case SectorOptions.ERepartitionType.OCCURRENCES_PER_ANSWER:
                 case SectorOptions.ERepartitionType.GOOD_AND_BAD_ANSWERS:
