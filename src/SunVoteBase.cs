@@ -106,7 +106,8 @@ namespace TelnoRa
             baseMessage.Answer = text;
             baseMessage.ResponseTime = (int)(time * 1000);
 
-            ReceiveEvent(baseMessage);
+            ReceiveDelegate handler = ReceiveEvent;
+            if (handler != null) handler(baseMessage);
         }
 
         public void Sequence_KeyStatus(string basetag, int id, string text, double time)
@@ -118,7 +119,8 @@ namespace TelnoRa
             baseMessage.Answer = text;
             baseMessage.ResponseTime = (int)(time * 1000);
 
-            ReceiveEvent(baseMessage);
+            ReceiveDelegate handler = ReceiveEvent;
+            if (handler != null) handler(baseMessage);
         }
 
         public void Value_KeyStatus(string basetag, int id, string text, double time)
@@ -130,7 +132,8 @@ namespace TelnoRa
             baseMessage.Answer = text;
             baseMessage.ResponseTime = (int)(time * 1000);
 
-            ReceiveEvent(baseMessage);
+            ReceiveDelegate handler = ReceiveEvent;
+            if (handler != null) handler(baseMessage);
         }
 
         /// <summary>
@@ -146,7 +149,8 @@ namespace TelnoRa
             baseMessage.Answer = text;
             baseMessage.ResponseTime = 0;
 
-            ReceiveEvent(baseMessage);
+            ReceiveDelegate handler = ReceiveEvent;
+            if (handler != null) handler(baseMessage);
         }
 
         /// <summary>

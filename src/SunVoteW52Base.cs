@@ -112,7 +112,8 @@ namespace TelnoRa
                     break;
             }
                         
-            ReceiveEvent(baseMessage);
+            ReceiveDelegate handler = ReceiveEvent;
+            if (handler != null) handler(baseMessage);
         }
 
         public override bool Open(DeviceOptions options)
