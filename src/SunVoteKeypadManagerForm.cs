@@ -37,7 +37,9 @@ namespace TelnoRa
             Address address = new Address(AddressType.SUNVOTE, "", num_address.Value.ToString());
             m_base.SetAddress(address);
             m_base.Shutdown(address);
-            num_address.Value++;
+            // At the maximum of 10000, the box stays where it is.
+            if (num_address.Value < num_address.Maximum)
+                num_address.Value++;
         }
 
         private void SunVoteKeypadManagerForm_FormClosed(object sender, FormClosedEventArgs e)

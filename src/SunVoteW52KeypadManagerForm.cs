@@ -48,8 +48,9 @@ namespace TelnoRa
 			Address makeAddress = new Address(AddressType.SUNVOTEW52, "", num_address.Value.ToString());
 			this.m_base.SetAddress(makeAddress);
 			this.m_base.Shutdown(makeAddress);
-			// Past the maximum of 10000, the increment throws ArgumentOutOfRangeException.
-			this.num_address.Value++;
+			// At the maximum of 10000, the box stays where it is.
+			if (this.num_address.Value < this.num_address.Maximum)
+				this.num_address.Value++;
 		}
 
 		/// <summary>
