@@ -262,6 +262,10 @@ namespace TelnoRa
             {
                 this.Online = false;
             }
+            catch (UnauthorizedAccessException)
+            {
+                this.Online = false;
+            }
 
             return true;
         }
@@ -432,9 +436,12 @@ namespace TelnoRa
                     message.Answer          = response.data;
                     message.ResponseTime    = (int)response.response_time;
 
-                    // Throws NullReferenceException if nothing is attached; this only runs while
-                    // StartVote's handler is subscribed.
-                    this.ReceiveEvent(message);
+                    // Nothing is raised if no handler is attached at this moment.
+                    ReceiveDelegate handler = this.ReceiveEvent;
+                    if (handler != null)
+                    {
+                        handler(message);
+                    }
                     break;
                 default:
                     break;
@@ -469,8 +476,8 @@ namespace TelnoRa
             int bytes_space_left_at_end = m_message_buffer_length - m_message_write_index;
             int bytes_to_read_at_end    = Math.Min(port.BytesToRead, bytes_space_left_at_end);
 
-            port.Read(this.m_message_buffer, m_message_write_index, bytes_to_read_at_end);
-            m_message_write_index += bytes_to_read_at_end;
+            int bytes_read_at_end = port.Read(this.m_message_buffer, m_message_write_index, bytes_to_read_at_end);
+            m_message_write_index += bytes_read_at_end;
 
             /* a command may have been sent several times, retry until fully processed */
             bool retry = true;
@@ -481,8 +488,8 @@ namespace TelnoRa
                 {
                     case message_state.HAVE_NOTHING:            
                         // A frame is only accepted if the marker is at index 0; if the first four
-                        // bytes are not all 0x55, the state stays HAVE_NOTHING and nothing is
-                        // discarded.
+                        // bytes are not all 0x55, the state stays HAVE_NOTHING and the first byte
+                        // is discarded.
                         if (m_message_write_index >= 4)
                         {
                             if (        m_message_buffer[0] == 0x55 
@@ -493,8 +500,14 @@ namespace TelnoRa
                                 this.m_message_state    = message_state.HAVE_SOF;
                                 this.m_message.sof      = (int)EzConstants.SOF;
                             }
+                            else
+                            {
+                                Array.Copy(m_message_buffer, 1, m_message_buffer, 0, m_message_write_index - 1);
+                                m_message_write_index--;
+                                m_message_buffer[m_message_write_index] = 0;
+                            }
                         }
-                        retry = (this.m_message_state != message_state.HAVE_NOTHING);
+                        retry = (this.m_message_state != message_state.HAVE_NOTHING) || (m_message_write_index >= 4);
                         break;
                     case message_state.HAVE_SOF:
                         if (m_message_write_index >= 5)
@@ -570,8 +583,8 @@ namespace TelnoRa
         }
 
         /// <summary>
-        /// Returns true only for QCM questions; for other question types nothing is sent, but
-        /// ReceivedMessage stays subscribed.
+        /// Returns true only for QCM questions; for other question types nothing is sent and
+        /// ReceivedMessage is detached again.
         /// </summary>
         public override bool StartVote()
         {
@@ -678,6 +691,10 @@ namespace TelnoRa
                     // means only for QCM questions.
                     this.m_startVoteTime   = DateTime.Now;
                     this.m_voteActive      = true;
+                }
+                else
+                {
+                    this.ReceiveEvent -= new ReceiveDelegate(ReceivedMessage);
                 }
             }
             Utilities.Trace("TelnoRaBase::StartVote() Done");
