@@ -102,7 +102,7 @@ namespace TelnoRa
         
 		/// <summary>
 		/// Returns only whether the process started; it does not wait for exit. Standard output is
-		/// redirected but never read, so a child that writes a lot can block once the pipe fills.
+		/// redirected and drained in the background; the process object is disposed once it exits.
 		/// </summary>
 		public static bool RunProgram(string program, string arguments)
 		{
@@ -112,7 +112,18 @@ namespace TelnoRa
 		    proc.StartInfo.UseShellExecute = false;
 		    proc.StartInfo.CreateNoWindow = true;
                 proc.StartInfo.RedirectStandardOutput = true;
-		    return proc.Start();
+		    bool started = proc.Start();
+		    if (started)
+		    {
+		        proc.BeginOutputReadLine();
+		        proc.Exited += delegate { proc.Dispose(); };
+		        proc.EnableRaisingEvents = true;
+		    }
+		    else
+		    {
+		        proc.Dispose();
+		    }
+		    return started;
 		}
 
 		static private string s_key = @"Software\Dalvavio\TelnoRa";
@@ -328,7 +339,8 @@ namespace TelnoRa
 		}
 
 		/// <summary>
-		/// hasPrefix is always false here, so the method returns the label unchanged.
+		/// hasPrefix is true when a letter or digit in the first two characters is followed by a
+		/// separator; the label is then returned from that separator on.
 		/// </summary>
 		public static string FindAnswer(string label, out bool hasPrefix)
 		{
@@ -348,9 +360,14 @@ namespace TelnoRa
 						indexPrefix = label.IndexOf(cPrefix);
 						if (indexPrefix >= 0 && indexPrefix == indexWord + 1)
 						{
+							bHasPrefix = true;
 							break;
 						}
 					}
+				}
+				if (bHasPrefix)
+				{
+					break;
 				}
 			}
 			hasPrefix = bHasPrefix;
