@@ -161,7 +161,7 @@ namespace TelnoRa.Tests
         }
 
         /// <summary>
-        /// A room of keypads answering at once: more frames come in one read than the base's buffer holds.
+        /// A room of keypads answering at once, after a stray byte on the line: more frames come in one read than the base's buffer holds.
         /// </summary>
         [SocatFact]
         public void SerialBaseCountsThePressesTypedIntoTheKeypadsDevice()
@@ -184,6 +184,10 @@ namespace TelnoRa.Tests
                 EzPresentation presentation = Show(Presentation("QCM", DeviceType.TELNORA, AddressType.TELNORA, "COM3", room.Concat(new[] { "2:5" }).ToArray()));
                 keypads.StandardInput.WriteLine("7 1");
                 WaitFor(() => printed("no vote running"));
+                using (FileStream line = new FileStream(dir + "/keypads", FileMode.Open, FileAccess.Write))
+                {
+                    line.WriteByte(0);
+                }
                 Post(presentation, EventType.START_VOTE);
                 WaitFor(() => printed("VOTE_START: numeric, answers 1-3, accepted 1"));
                 keypads.StandardInput.Write("2:5 2 1.5\n99 1\n" + string.Concat(room.Select(keypad => keypad + " 3\n")));

@@ -97,6 +97,26 @@ namespace TelnoRa.Tests
             }
         }
 
+        /// <summary>
+        /// A value question without a correct answer gives no points for its stored one, and a
+        /// guess-the-delay answer outside its window is neither scored nor good.
+        /// </summary>
+        [Fact]
+        public void AnswersScoreAndCountAsGoodOnlyByTheQuestionsRule()
+        {
+            AddIn.NewPresentation();
+            QuestionValue value = new QuestionValue { HasCorrectAnswer = false };
+            UserAnswer typed = new UserAnswer();
+            typed.SetData("5");
+            Assert.Equal(0, value.Score(typed));
+
+            QuestionQCM guess = new QuestionQCM { GuessDelay = true };
+            UserAnswer early = new UserAnswer { ResponseTime = 1000 };
+            early.SetData("1");
+            Assert.Equal(0, guess.Score(early));
+            Assert.False(guess.IsGoodAnswer(early));
+        }
+
         [Fact]
         public void TypeButtonsWriteTheirQuestionsOnTheSlide()
         {

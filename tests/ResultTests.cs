@@ -137,14 +137,30 @@ namespace TelnoRa.Tests
             Dialogs.Answer<QuestionAssemblyForm>(form =>
             {
                 Dialogs.Get<ComboBox>(form, "cb_label").Text = "Approve the budget?";
+                Dialogs.Get<ComboBox>(form, "cb_resolutionType").SelectedIndex = 1;
                 Dialogs.Click(form, "bt_validate");
             });
             AddIn.Ribbon.QuestionAssemblyClick(AddIn.Control);
-            string[] cells = Table(Result<AssemblyOptionsControl>(2, "Assembly", o => { }));
+            PowerPoint.Slide slide = Result<AssemblyOptionsControl>(2, "Assembly", o => { });
+            string[] cells = Table(slide);
 
             Assert.Equal(Locale.GetString("QuestionAssembly_YesCount"), cells[2]);
             Assert.Equal(4, int.Parse(cells[3]) + int.Parse(cells[5]) + int.Parse(cells[7]));
             Assert.Contains(cells[9], new[] { Locale.GetString("QuestionAssembly_ResolutionPassed"), Locale.GetString("QuestionAssembly_ResolutionFailed") });
+
+            // Two yes of four is less than two thirds: the motion fails on the slide and in the analysis.
+            Question question = presentation.Questions[0];
+            UserAnswers votes = new UserAnswers(question, presentation.Users, null) { Voted = true };
+            for (int u = 0; u < 4; u++)
+            {
+                UserAnswer vote = new UserAnswer { Address = presentation.Users[u].Address };
+                vote.SetData(u < 2 ? "1" : "2");
+                votes.AddAnswer(vote);
+            }
+            presentation.Answers.Add(votes);
+            presentation.HandleResults(slide, false);
+            Assert.Equal(new[] { "2", "2", Locale.GetString("QuestionAssembly_ResolutionFailed") }, new[] { Table(slide)[3], Table(slide)[5], Table(slide)[9] });
+            Assert.False(presentation.Results.Single().ResolutionAdopted(question));
         }
 
         [Fact]
@@ -158,6 +174,18 @@ namespace TelnoRa.Tests
             Assert.Equal(new[] { "1", "2", "3" }, new[] { cells[3], cells[6], cells[9] });
             Assert.Equal(12, cells.Length);
             Assert.StartsWith(Locale.GetString("User_Anonymous"), cells[4]);
+
+            // With every user removed, the ranking's options open and validate again.
+            Dialogs.Answer<UsersForm>(form =>
+            {
+                Dialogs.Click(form, "bt_removeall");
+                Dialogs.Click(form, "bt_validate");
+            });
+            AddIn.Ribbon.UsersClick(AddIn.Control);
+            Dialogs.Answer<ResultForm>(form => Dialogs.Click(form, "bt_validate"));
+            AddIn.Ribbon.ResultClick(AddIn.Control);
+            Assert.Empty(presentation.Users);
+            Assert.Empty(Dialogs.Unexpected);
         }
 
         [Fact]
