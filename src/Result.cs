@@ -465,10 +465,10 @@ namespace TelnoRa
                     result = true;
                     break;
                 case UserRepartitionType.REPARTITION_GROUP:
-                    result = (Groups.Find(g => g.Name == user.Group) != null);
+                    result = (user != null && Groups.Find(g => g.Name == user.Group) != null);
                     break;
                 case UserRepartitionType.REPARTITION_USER:
-                    result = (Users.Find(u => u.Address == user.Address) != null);
+                    result = (user != null && Users.Find(u => u.Address == user.Address) != null);
                     break;
             }
 
@@ -937,7 +937,7 @@ namespace TelnoRa
                         }
 
 
-                        return sign * bet * question.MaximumScore() * (UseWeight ? answer.Weight : 1);
+                        return sign * bet * score * (UseWeight ? answer.Weight : 1);
                     }
                 }
                 else
@@ -1202,10 +1202,10 @@ namespace TelnoRa
                         result = (pour >= (votants / 2 + 1));
                         break;
                     case QuestionAssembly.EResolutionType.MAJORITY_TWOTHIRDS:
-                        // The two-thirds threshold is truncated toward zero and never drops below
-                        // 1. With 9 votes it is 6, and with 10 votes 20/3 gives 6. With no votes
-                        // the threshold is 1, so nothing is adopted.
-                        result = (pour >= Math.Max(1, (int)((2 * votants) / 3)));
+                        // The two-thirds threshold is rounded up and never drops below 1. With 9
+                        // votes it is 6, and with 10 votes 20/3 gives 7. With no votes the
+                        // threshold is 1, so nothing is adopted.
+                        result = (pour >= Math.Max(1, (2 * votants + 2) / 3));
                         break;
                     case QuestionAssembly.EResolutionType.MAJORITY_UNANIMITY:
                         // Unanimity compares the "pour" count with all counted votes, abstentions
