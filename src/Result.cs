@@ -950,18 +950,18 @@ namespace TelnoRa
             else
             {
                 //Questions with value don't have score for themselves, but can have a bet (note : wrong if in case of grade will score on "None" answer = 0
-                QuestionBet beQuestion = question.GetBetQuestion(Presentation);
+                QuestionBet betQuestion = question.GetBetQuestion(Presentation);
 
-                if (beQuestion != null)
+                if (betQuestion != null)
                 {
-                    int bet = Math.Min(Bet(beQuestion, user), beQuestion.MaxBetValue);
+                    int bet = Math.Min(Bet(betQuestion, user), betQuestion.MaxBetValue);
 
                     if (question.HasScore())
                     {
-                        int score = -1;
-                        int sign = question.MaximumScore();
+                        int sign = -1;
+                        int score = question.MaximumScore();
 
-                        return score * bet * question.MaximumScore() * (UseWeight ? user.Weight : 1);
+                        return sign * bet * score * (UseWeight ? user.Weight : 1);
                     }
                 }
 
