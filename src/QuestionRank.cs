@@ -148,7 +148,7 @@ namespace TelnoRa
         {
             return ListAnswers.Count > 0;
         }
-        private List<Answer> kb;
+        private List<Answer> _ListAnswers;
 #pragma warning disable 109
         /// <summary>
         /// Hides the base ListAnswers with its own field, so code that goes through a Question
@@ -156,8 +156,8 @@ namespace TelnoRa
         /// </summary>
         new public List<Answer> ListAnswers
         {
-            get { return kb; }
-            set { kb = value; }
+            get { return _ListAnswers; }
+            set { _ListAnswers = value; }
         }
 
         public override List<Answer> Answers()
