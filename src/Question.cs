@@ -736,7 +736,7 @@ namespace TelnoRa
 			rawString = UserAnswer.KeysToString(keys, DisplayType);
 			// The time is in milliseconds, in whole seconds from 0 to Timeout. A timeout of 10
 			// gives 0, 1000, … up to 10000.
-			responseTime = r.Next(0, (int)Options.Timeout + 1) * 1000;
+			responseTime = r.Next(0, Options.Timeout + 1) * 1000;
 		}
 
 		public override void GenerateRandomAnswer(ref UserAnswer answer)

@@ -320,18 +320,17 @@ namespace TelnoRa
                         lv_results.Items.Clear();
                         foreach(User user in Presentation.GetAvailableUsers())
 	                    {
-                            User u = user;
 		                    Result r = new Result(Presentation, Presentation.Answers);
                             r.Questions = Presentation.Questions;
                             r.QuestionRepartitionType = QuestionRepartitionType.REPARTITION_TOTAL;
                             r.UserRepartitionType = UserRepartitionType.REPARTITION_TOTAL;
-                            ListViewItem item = new ListViewItem(u.Address.Location + ":" + u.Address.Display());
-                            item.SubItems.Add(u.Name);
-                            item.SubItems.Add(u.Group);
+                            ListViewItem item = new ListViewItem(user.Address.Location + ":" + user.Address.Display());
+                            item.SubItems.Add(user.Name);
+                            item.SubItems.Add(user.Group);
                             item.SubItems.Add("");
                             item.SubItems.Add("");
                             item.SubItems.Add("");
-                            item.SubItems.Add(r.Score(u).ToString());
+                            item.SubItems.Add(r.Score(user).ToString());
                             lv_results.Items.Add(item);
 	                    }
                         break;
