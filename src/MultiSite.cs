@@ -82,13 +82,13 @@ namespace TelnoRa
         {
             Packet packet = null;
             received = 0;
-            Byte[] bytes = new Byte[1024 * 512];
+            Byte[] bytes = new Byte[Packet.BUFFER_SIZE];
             int numBytes;
             // Reads repeat until each field is complete; a short read here means the peer closed
             // and the frame is dropped.
-            numBytes = ReceiveAll(sock, bytes, 6);
+            numBytes = ReceiveAll(sock, bytes, Packet.PAYLOAD_SIZE);
             received += numBytes;
-            if (numBytes == 6)
+            if (numBytes == Packet.PAYLOAD_SIZE)
             {
                 String lengthSt = Encoding.ASCII.GetString(bytes, 0, numBytes);
                 int length;
@@ -100,13 +100,13 @@ namespace TelnoRa
                 // A length that doesn't parse becomes 0, and the frame is rejected.
                 if (length > 0 && length - 1 <= bytes.Length)
                 {
-                    numBytes = sock.Receive(bytes, 1, SocketFlags.None);
+                    numBytes = sock.Receive(bytes, Packet.TYPE_SIZE, SocketFlags.None);
                     received += numBytes;
-                    if (numBytes == 1)
+                    if (numBytes == Packet.TYPE_SIZE)
                     {
                         String type = Encoding.ASCII.GetString(bytes, 0, numBytes);
                         // Type "0" yields no packet, even when the read succeeds.
-                        if (type != "0")
+                        if (type != Packet.PacketType.TYPE_UNKNOWN)
                         {
 
                             if (length > 1)
@@ -207,7 +207,7 @@ namespace TelnoRa
 
 
                         Packet ack = FetchPacket(socket, out received);
-                        if (ack != null && ack.Type() == "F")
+                        if (ack != null && ack.Type() == Packet.PacketType.TYPE_GENERIC_RESPONSE)
                         {
 
                             GenericResponsePacket p = (GenericResponsePacket)ack;
@@ -304,7 +304,7 @@ namespace TelnoRa
                                                 // A status request is answered on this socket with a
                                                 // type "H" packet. Any other reply is ignored.
                                                 Packet ack2 = FetchPacket(socket, out received);
-                                                if (ack2 != null && ack2.Type() == "H")
+                                                if (ack2 != null && ack2.Type() == Packet.PacketType.TYPE_STATUS_RESPONSE)
                                                 {
                                                     StatusResponsePacket p = (StatusResponsePacket)ack2;
                                                     if (MultiSiteStatusForm != null) MultiSiteStatusForm.CrossThreadUpdateStatus(p);
@@ -447,7 +447,7 @@ namespace TelnoRa
                         int received = 0;
 
                         Packet ack = FetchPacket(socket, out received);
-                        if (ack != null && ack.Type() == "F")
+                        if (ack != null && ack.Type() == Packet.PacketType.TYPE_GENERIC_RESPONSE)
                         {
 
                             GenericResponsePacket p = (GenericResponsePacket)ack;
@@ -484,20 +484,20 @@ namespace TelnoRa
                                     // FetchPacket is called only when data is waiting.
                                     if ((ack = FetchPacket(sock, out received)) != null)
                                     {
-                                        if (ack.Type() == "O")
+                                        if (ack.Type() == Packet.PacketType.TYPE_NODE_CONNECTED)
                                         {
                                             Utilities.Trace("HANDLING TYPE_NODE_CONNECTED");
                                             if (MultiSiteStatusForm != null) MultiSiteStatusForm.CrossThreadNodeConnected((NodeConnectedPacket)ack);
 
                                         }
-                                        else if (ack.Type() == "P")
+                                        else if (ack.Type() == Packet.PacketType.TYPE_NODE_DISCONNECTED)
                                         {
                                             Utilities.Trace("HANDLING TYPE_NODE_DISCONNECTED");
                                             if (MultiSiteStatusForm != null) MultiSiteStatusForm.CrossThreadNodeDisconnected((NodeDisconnectedPacket)ack);
 
                                         }
 
-                                        else if (ack.Type() == "N")
+                                        else if (ack.Type() == Packet.PacketType.TYPE_NEW_ANSWER)
                                         {
                                             NewAnswerPacket p = (NewAnswerPacket)ack;
                                             // Answers arriving while no vote is open are dropped.
