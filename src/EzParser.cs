@@ -326,17 +326,17 @@ namespace TelnoRa
                 {
                     if (GetType(shape.Tags) == ObjectType.QUESTION)
                     {
-                        int question_line = GetAnswerLine(shape.Tags, answerindex);
+                        int answer_line = GetAnswerLine(shape.Tags, answerindex);
 
-                        if (question_line >= 0)
+                        if (answer_line >= 0)
                         {
-                            if (question_line > 0)
+                            if (answer_line > 0)
                             {
                                 char[] delims = new char[] { '\r', '\v' };
                                 string[] answers = shape.TextFrame.TextRange.Text.Split(delims);
-                                if (answers.Length > 0 && question_line-1 < answers.Length)
+                                if (answers.Length > 0 && answer_line-1 < answers.Length)
                                 {
-                                    label = answers[question_line - 1];
+                                    label = answers[answer_line - 1];
                                 }
                             }
                             else
@@ -376,11 +376,11 @@ namespace TelnoRa
                 {
                     if (GetType(shape.Tags) == ObjectType.QUESTION)
                     {
-                        int question_line = GetAnswerLine(shape.Tags, answerindex);
+                        int answer_line = GetAnswerLine(shape.Tags, answerindex);
 
-                        if (question_line >= 0)
+                        if (answer_line >= 0)
                         {
-                            PowerPointHelpers.WriteText(shape, label, "", question_line);
+                            PowerPointHelpers.WriteText(shape, label, "", answer_line);
                             matchingshape = shape;
                             result = true;
                             break;

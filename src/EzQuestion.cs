@@ -97,7 +97,7 @@ namespace TelnoRa
                             // On a shared shape, out-of-range answers lose their label and line
                             // tag. The shape is deleted only if no index remains and it holds no
                             // question line.
-                            List<int> orphansList = new List<int>(answerIndex);
+                            List<int> remainingIndexes = new List<int>(answerIndex);
                             for (int j = 0; j < answerIndex.Count; j++)
                             {
                                 if (answerIndex[j] >= Questions[i].Answers().Count)
@@ -106,11 +106,11 @@ namespace TelnoRa
 
                                     m_parser.SetAnswerLabel(Questions[i].Id, answerIndex[j], "", out answerShape);
                                     PowerPointHelpers.DeleteTag(shape, "EZ_ANSWER_" + answerIndex[j] + "_LINE");
-                                    orphansList.Remove(answerIndex[j]);
+                                    remainingIndexes.Remove(answerIndex[j]);
                                 }
                             }
-                            m_parser.SetAnswersIndex(shape, orphansList);
-                            if (orphansList.Count == 0 && m_parser.GetQuestionLine(shape.Tags) < 0)
+                            m_parser.SetAnswersIndex(shape, remainingIndexes);
+                            if (remainingIndexes.Count == 0 && m_parser.GetQuestionLine(shape.Tags) < 0)
                             {
                                 shapesToDelete.Add(shape);
                             }

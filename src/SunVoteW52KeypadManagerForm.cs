@@ -45,9 +45,9 @@ namespace TelnoRa
 		/// </summary>
 		private void bt_setAddress_Click(object sender, EventArgs e)
 		{
-			Address makeAddress = new Address(AddressType.SUNVOTEW52, "", num_address.Value.ToString());
-			this.m_base.SetAddress(makeAddress);
-			this.m_base.Shutdown(makeAddress);
+			Address address = new Address(AddressType.SUNVOTEW52, "", num_address.Value.ToString());
+			this.m_base.SetAddress(address);
+			this.m_base.Shutdown(address);
 			// At the maximum of 10000, the box stays where it is.
 			if (this.num_address.Value < this.num_address.Maximum)
 				this.num_address.Value++;

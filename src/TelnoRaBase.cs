@@ -793,13 +793,13 @@ namespace TelnoRa
             switch (message.Type)
             {
                 case BaseMessageType.GET_ANSWER:
-                    UserAnswer obj  = new UserAnswer();
-                    obj.Address                 = message.Address;
-                    obj.SetData(message.Answer);
-                    obj.ResponseTime            = message.ResponseTime;
+                    UserAnswer answer           = new UserAnswer();
+                    answer.Address              = message.Address;
+                    answer.SetData(message.Answer);
+                    answer.ResponseTime         = message.ResponseTime;
                     // Reads Question, so it must not be null while events are arriving.
-                    obj.DisplayType             = this.Question.DisplayType;
-                    this.ReceivedAnswer(obj);
+                    answer.DisplayType          = this.Question.DisplayType;
+                    this.ReceivedAnswer(answer);
 
                     break;
                 default:
