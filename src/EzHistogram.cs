@@ -74,8 +74,8 @@ namespace TelnoRa
 			// parser finds no questions or results on the slide.
 			float X = 50;
 			float Y = 50;
-			float W = 0.75f * (float)Slide.Application.ActivePresentation.PageSetup.SlideWidth;
-			float H = 0.75f * (float)Slide.Application.ActivePresentation.PageSetup.SlideHeight;
+			float W = 0.75f * Slide.Application.ActivePresentation.PageSetup.SlideWidth;
+			float H = 0.75f * Slide.Application.ActivePresentation.PageSetup.SlideHeight;
 			List<pp.Shape> shapes = new List<pp.Shape>();
 			// Only shapes tagged as RESULT with this Result's Id are looked at. The last LABEL and
 			// the last HISTOGRAM graph found are kept; every other shape for this Result is queued
@@ -117,10 +117,10 @@ namespace TelnoRa
 			// slide area. For example, on a 720x540 slide it sits at 310,220 with size 360x270.
 			if (m_parser.HasQuestions() || m_parser.HasResults())
 			{
-				X = (float)Slide.Application.ActivePresentation.PageSetup.SlideWidth / 2.0f - 50;
-				Y = (float)Slide.Application.ActivePresentation.PageSetup.SlideHeight / 2.0f - 50;
-				W = (float)Slide.Application.ActivePresentation.PageSetup.SlideWidth / 2.0f;
-				H = (float)Slide.Application.ActivePresentation.PageSetup.SlideHeight / 2.0f;
+				X = Slide.Application.ActivePresentation.PageSetup.SlideWidth / 2.0f - 50;
+				Y = Slide.Application.ActivePresentation.PageSetup.SlideHeight / 2.0f - 50;
+				W = Slide.Application.ActivePresentation.PageSetup.SlideWidth / 2.0f;
+				H = Slide.Application.ActivePresentation.PageSetup.SlideHeight / 2.0f;
 			}
 
 			// These tags are what the scan above matches on. Without them, the next Generate would

@@ -139,11 +139,9 @@ namespace TelnoRa
             cb_label.Text = m_questionTemp.Label;
             cb_theme.Text = m_questionTemp.Theme;
 
-            Question question;
             // Fill QuestionToBetOn
-            foreach (Question question_loopVariable in m_presentation.Questions)
+            foreach (Question question in m_presentation.Questions)
             {
-                question = question_loopVariable;
                 // Bet questions are skipped, so a bet can never target another bet. Combo index i
                 // counts only the non-bet questions, in presentation order.
                 if (question.Type != QuestionType.BET)
@@ -152,9 +150,8 @@ namespace TelnoRa
                 }
             }
             int i = 0;
-            foreach (Question question_loopVariable in m_presentation.Questions)
+            foreach (Question question in m_presentation.Questions)
             {
-                question = question_loopVariable;
                 if (question.Type != QuestionType.BET)
                 {
                     // If no question matches the stored Id, nothing is selected and the index
@@ -200,9 +197,8 @@ namespace TelnoRa
             m_questionTemp.Theme = cb_theme.Text;
 
             int i = 0;
-            foreach (Question question_loopVariable in m_presentation.Questions)
+            foreach (Question question in m_presentation.Questions)
             {
-                Question question = question_loopVariable;
                 // Uses the same non-bet filter and order as Populate, so index i finds the chosen
                 // question. With no selection the previous target stays.
                 if (question.Type != QuestionType.BET)

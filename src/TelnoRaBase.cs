@@ -402,7 +402,7 @@ namespace TelnoRa
                     VoteEventMessage response     = new VoteEventMessage();
 
                     response.header.sof                = BitConverter.ToInt32(m_message_buffer, 0);
-                    response.header.header_payload     = m_message_buffer[(int)(4)];
+                    response.header.header_payload     = m_message_buffer[4];
                     response.header.command            = (EzCommandType)m_message_buffer[5];
                     response.header.address            = BitConverter.ToInt32(m_message_buffer, 6);
                     // The raw time is in device ticks; multiplying by 10.112 converts it to the
@@ -434,7 +434,7 @@ namespace TelnoRa
                                                     ((((response.header.address & 0xffff0000) >> 16).ToString()) + ":" + (response.header.address & 0x0000ffff).ToString()));
                     message.Type            = BaseMessageType.GET_ANSWER;
                     message.Answer          = response.data;
-                    message.ResponseTime    = (int)response.response_time;
+                    message.ResponseTime    = response.response_time;
 
                     // Nothing is raised if no handler is attached at this moment.
                     ReceiveDelegate handler = this.ReceiveEvent;
@@ -641,12 +641,12 @@ namespace TelnoRa
                             message.header.header_payload   = 17;
                             message.header.command          = EzCommandType.CMD_VOTE_START;
                             // 0xFFFF in the lower 16 bits addresses every keypad in the group.
-                            message.header.address          = (this.Group << 16) + (int)0xFFFF;
+                            message.header.address          = (this.Group << 16) + 0xFFFF;
                             message.validation_type         = ez_validation_type;
                             message.input_type              = ez_input_type;
                             message.question_type           = ez_question_type;
-                            message.min_value               = (int)ez_min_value;
-                            message.max_value               = (int)ez_max_value;
+                            message.min_value               = ez_min_value;
+                            message.max_value               = ez_max_value;
                             message.accepted_answers        = ez_accepted_answers;
 
                             Concatenate(ref frame, BitConverter.GetBytes(message.header.sof));
@@ -724,7 +724,7 @@ namespace TelnoRa
                 // Counts command plus address, 5 bytes, so the frame is 10 bytes in all.
                 message.header.header_payload   = 5;
                 message.header.command          = EzCommandType.CMD_VOTE_STOP;
-                message.header.address          = (this.Group << 16) + (int)0xFFFF;
+                message.header.address          = (this.Group << 16) + 0xFFFF;
             
                 Concatenate(ref frame,  BitConverter.GetBytes(message.header.sof));
                 Concatenate(ref frame,  new Byte[] { message.header.header_payload });
