@@ -62,9 +62,8 @@ namespace TelnoRa
 
                         foreach (Question q in questions)
                         {
-                            Question cq = (Question)q;
-                            score += Result.Score(cq, g);
-                            responseTime += Result.ResponseTime(cq, g);
+                            score += Result.Score(q, g);
+                            responseTime += Result.ResponseTime(q, g);
                         }
                         UserScorePair pair = new UserScorePair();
                         pair.Name = g.Name;
@@ -83,9 +82,8 @@ namespace TelnoRa
                         int responseTime = 0;
                         foreach (Question q in questions)
                         {
-                            Question cq = (Question)q;
-                            score += Result.Score(cq, u);
-                            responseTime += Result.ResponseTime(cq, u);
+                            score += Result.Score(q, u);
+                            responseTime += Result.ResponseTime(q, u);
                         }
                         UserScorePair pair = new UserScorePair();
                         pair.Name = u.DisplayName(question);
