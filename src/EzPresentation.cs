@@ -1122,10 +1122,10 @@ namespace TelnoRa
             if (Show == false && Questions.Count > 0)
             {
                 Show = true;
-                AskResultNameForm behaviorForm = new AskResultNameForm(this);
-                if (behaviorForm.ShowDialog() == DialogResult.OK)
+                AskResultNameForm resultNameForm = new AskResultNameForm(this);
+                if (resultNameForm.ShowDialog() == DialogResult.OK)
                 {
-                    ResultName = behaviorForm.ResultName;
+                    ResultName = resultNameForm.ResultName;
                     ResultDate = DateTime.Now.ToString();
                 }
                 // Existing answers are kept unless the user chooses Yes. Kept answers then count

@@ -169,11 +169,11 @@ namespace TelnoRa
 		// GenerateRandomAnswer
 		public override void GenerateRandomAnswer(ref UserAnswer answer)
 		{
-			string temp = "";
-			int temp2 = 0;
-			GenerateRandomAnswer(answer.Address, ref temp, ref temp2);
-			answer.RawString = temp;
-			answer.ResponseTime = temp2;
+			string rawString = "";
+			int responseTime = 0;
+			GenerateRandomAnswer(answer.Address, ref rawString, ref responseTime);
+			answer.RawString = rawString;
+			answer.ResponseTime = responseTime;
 		}
 
 		////////////////////////////////////////////////
