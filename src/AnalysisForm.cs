@@ -314,8 +314,8 @@ namespace TelnoRa {
         /// </summary>
         void LoadResult(string resultName) {
             List<UserAnswers> answers;
-            string stringDate, presentationFilename;
-            if ( Settings.ReadUserAnswers(Presentation, Presentation.Name, resultName, out presentationFilename, out stringDate, out answers) ) {
+            string stringDate, sessionName;
+            if ( Settings.ReadUserAnswers(Presentation, Presentation.Name, resultName, out sessionName, out stringDate, out answers) ) {
                 m_result = new Result(Presentation, answers);
                 AuthenticationMode authenticationMode;
                 VoteMode voteMode;
@@ -324,9 +324,9 @@ namespace TelnoRa {
                 DeviceOptions options;
                 bool backup;
                 string backupFilename;
-                // Users are read from the presentation file recorded in the session, not from the
+                // Users are read from the users session recorded in the results, not from the
                 // current one. The other out values are read but not used here.
-                Settings.ReadUsers(presentationFilename, out m_result.Users, out authenticationMode, out voteMode, out classroomId, out remoteType, out options, out backup, out backupFilename);
+                Settings.ReadUsers(sessionName, out m_result.Users, out authenticationMode, out voteMode, out classroomId, out remoteType, out options, out backup, out backupFilename);
                 // Groups are built from the users' group names. Users with an empty group belong
                 // to none, and each name appears only once. Group report rows follow the order in
                 // which names are first met.
@@ -1161,8 +1161,8 @@ namespace TelnoRa {
                                 string result_stringDate;
                                 List<UserAnswers> result_answers;
                                 Utilities.Trace(results[i]);
-                                string result_presentationFilename;
-                                if ( Settings.ReadUserAnswers(Presentation, Presentation.Name, results[i], out result_presentationFilename, out result_stringDate, out result_answers) ) {
+                                string result_sessionName;
+                                if ( Settings.ReadUserAnswers(Presentation, Presentation.Name, results[i], out result_sessionName, out result_stringDate, out result_answers) ) {
                                     Result tmpResult = new Result(Presentation, result_answers);
                                     AuthenticationMode authenticationMode;
                                     VoteMode voteMode;
@@ -1172,7 +1172,7 @@ namespace TelnoRa {
                                     bool backup;
                                     string backupFilename;
                              
-                                    Settings.ReadUsers(result_presentationFilename, out tmpResult.Users, out authenticationMode, out voteMode, out classroomId, out remoteType, out options, out backup, out backupFilename);
+                                    Settings.ReadUsers(result_sessionName, out tmpResult.Users, out authenticationMode, out voteMode, out classroomId, out remoteType, out options, out backup, out backupFilename);
                                     tmpResult.Questions = new List<Question>();
                                     foreach ( UserAnswers answers in tmpResult.Answers ) {
                                         tmpResult.Questions.Add(answers.Question);
@@ -1214,8 +1214,8 @@ namespace TelnoRa {
                                     string result_stringDate;
                                     List<UserAnswers> result_answers;
                                     Utilities.Trace(results[j]);
-                                    string result_presentationFilename;
-                                    if ( Settings.ReadUserAnswers(Presentation, Presentation.Name, results[j], out result_presentationFilename, out result_stringDate, out result_answers) ) {
+                                    string result_sessionName;
+                                    if ( Settings.ReadUserAnswers(Presentation, Presentation.Name, results[j], out result_sessionName, out result_stringDate, out result_answers) ) {
                                         Result tmpResult = new Result(Presentation, result_answers);
                                         AuthenticationMode authenticationMode;
                                         VoteMode voteMode;
@@ -1225,7 +1225,7 @@ namespace TelnoRa {
                                         bool backup;
                                         string backupFilename;
 
-                                        Settings.ReadUsers(result_presentationFilename, out tmpResult.Users, out authenticationMode, out voteMode, out classroomId, out remoteType, out options, out backup, out backupFilename);
+                                        Settings.ReadUsers(result_sessionName, out tmpResult.Users, out authenticationMode, out voteMode, out classroomId, out remoteType, out options, out backup, out backupFilename);
                                         tmpResult.Questions = new List<Question>();
                                         foreach ( UserAnswers answers in tmpResult.Answers ) {
                                             tmpResult.Questions.Add(answers.Question);

@@ -451,10 +451,10 @@ namespace TelnoRa
 				return;
 
 			seps[0] = CSEP_2;
-			string[] users = parts[1].Split(seps);
-			for (int j = 0; j < users.Length; j++)
+			string[] slaveLocations = parts[1].Split(seps);
+			for (int j = 0; j < slaveLocations.Length; j++)
 			{
-				m_slavesLocations.Add(users[j]);
+				m_slavesLocations.Add(slaveLocations[j]);
 			}
 		}
 		public string masterLocation()

@@ -702,18 +702,18 @@ namespace TelnoRa
                 case QuestionRepartitionType.REPARTITION_QUESTION:
                 {
                     List<Question> questions = new List<Question>();
-                    Microsoft.Office.Interop.PowerPoint.Slide resultSlide;
+                    Microsoft.Office.Interop.PowerPoint.Slide questionSlide;
 
                     foreach (Question question in Presentation.Questions) {
                         // Questions whose slide is gone are skipped; FindBySlideID may return null
                         // or throw COMException.
                         try {
-                            resultSlide = Presentation.Presentation.Slides.FindBySlideID (question.SlideId);
+                            questionSlide = Presentation.Presentation.Slides.FindBySlideID (question.SlideId);
 
-                            if (resultSlide != null) {
+                            if (questionSlide != null) {
                                 // The current slide position is stored before sorting, so the list
                                 // is ordered on up-to-date slide indexes.
-                                question.SlideIndex = resultSlide.SlideIndex;
+                                question.SlideIndex = questionSlide.SlideIndex;
                                 questions.Add (question);
                             }
                         }

@@ -24,14 +24,14 @@ namespace TelnoRa
 		{
 			// Picks the screen whose working area reaches furthest right, then anchors the window
 			// to its bottom-right corner.
-			Screen pri = Screen.AllScreens[0];
-			foreach (Screen sec in Screen.AllScreens)
+			Screen rightmost = Screen.AllScreens[0];
+			foreach (Screen screen in Screen.AllScreens)
 			{
-				if (sec.WorkingArea.Right > pri.WorkingArea.Right) pri = sec;
+				if (screen.WorkingArea.Right > rightmost.WorkingArea.Right) rightmost = screen;
 			}
 
-			this.Left = pri.WorkingArea.Right - this.Width;
-			this.Top = pri.WorkingArea.Bottom - this.Height;
+			this.Left = rightmost.WorkingArea.Right - this.Width;
+			this.Top = rightmost.WorkingArea.Bottom - this.Height;
 		}
 
 		private Led[] Leds = new Led[1];

@@ -346,7 +346,7 @@ namespace TelnoRa
 		{
 			bool bHasPrefix = false;
 			int indexWord = 0;
-			int indexPrefix = 0;
+			int indexSeparator = 0;
 			char[] alphanumChars = new char[] { '0', '1', '2', '3', '4', '5', '6', '7', '8', '9', 'A', 'B', 'C', 'D', 'E', 'F', 'G', 'H', 'I', 'J' };
 			char[] separatorChars = new char[] { '.', '/', ')', '-' };
 			foreach (char cWord in alphanumChars)
@@ -355,10 +355,10 @@ namespace TelnoRa
 
 				if (indexWord >= 0 && indexWord <= 1)
 				{
-					foreach (char cPrefix in separatorChars)
+					foreach (char cSeparator in separatorChars)
 					{
-						indexPrefix = label.IndexOf(cPrefix);
-						if (indexPrefix >= 0 && indexPrefix == indexWord + 1)
+						indexSeparator = label.IndexOf(cSeparator);
+						if (indexSeparator >= 0 && indexSeparator == indexWord + 1)
 						{
 							bHasPrefix = true;
 							break;
@@ -373,7 +373,7 @@ namespace TelnoRa
 			hasPrefix = bHasPrefix;
 			if (bHasPrefix)
 			{
-				return label.Substring(indexPrefix);
+				return label.Substring(indexSeparator);
 			}
 			else
 			{
