@@ -135,7 +135,7 @@ namespace TelnoRa
                 this.ShowColoursForGoodAndBadAnswers=b;
             }
             // Returns this same instance, typed as the base class.
-            return (ResultOptions) this;
+            return this;
         }
         public override void Write(Settings settings, string domain)
         {

@@ -323,8 +323,7 @@ namespace TelnoRa
         /// </summary>
         public override int MaximumScore()
         {
-            int max = this.GlobalScore;
-            return max;
+            return this.GlobalScore;
         }
 
         /// <summary>

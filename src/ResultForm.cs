@@ -578,15 +578,13 @@ namespace TelnoRa
             if (questions.Count == 0) return;
 
             bool supported = true;
-            Question question;
             int resultTypeIndex;
 
             // A chart type is offered only if every related question supports it;
             // m_listResultTypes and cb_resultType items are kept in the same order so a combo
             // index maps to a type.
             foreach (Question q in questions) {
-                question = (Question)q;
-                supported &= question.SupportsResultType (ResultType.RESULTTYPE_HISTOGRAM, -1);
+                supported &= q.SupportsResultType (ResultType.RESULTTYPE_HISTOGRAM, -1);
             }
 
             if (supported) {
@@ -597,8 +595,7 @@ namespace TelnoRa
             supported = true;
 
             foreach (Question q in questions) {
-                question = (Question)q;
-                supported &= question.SupportsResultType (ResultType.RESULTTYPE_PIE, -1);
+                supported &= q.SupportsResultType (ResultType.RESULTTYPE_PIE, -1);
             }
 
             if (supported) {
@@ -609,8 +606,7 @@ namespace TelnoRa
             supported = true;
 
             foreach (Question q in questions) {
-                question = (Question)q;
-                supported &= question.SupportsResultType (ResultType.RESULTTYPE_RANK, -1);
+                supported &= q.SupportsResultType (ResultType.RESULTTYPE_RANK, -1);
             }
 
             if (supported) {
@@ -621,8 +617,7 @@ namespace TelnoRa
             supported = true;
 
             foreach (Question q in questions) {
-                question = (Question)q;
-                supported &= question.SupportsResultType (ResultType.RESULTTYPE_PODIUM, -1);
+                supported &= q.SupportsResultType (ResultType.RESULTTYPE_PODIUM, -1);
             }
 
             if (supported) {
@@ -633,8 +628,7 @@ namespace TelnoRa
             supported = true;
 
             foreach (Question q in questions) {
-                question = (Question)q;
-                supported &= question.SupportsResultType (ResultType.RESULTTYPE_ASSEMBLY, -1);
+                supported &= q.SupportsResultType (ResultType.RESULTTYPE_ASSEMBLY, -1);
             }
 
             if (supported) {

@@ -165,7 +165,7 @@ namespace TelnoRa
                 string[] strValues = ret.Split(',');
                 for (int i = 0; i < strValues.Length; i++)
                 {
-                    values.Add((string)strValues[i]);
+                    values.Add(strValues[i]);
                 }
                 gotIt = true;
             }

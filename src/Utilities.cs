@@ -132,7 +132,7 @@ namespace TelnoRa
 			RegistryKey myKey;
 			// CreateSubKey opens the key, creating it when absent, so the first write also makes
 			// the key.
-			myKey = myKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(s_key);
+			myKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(s_key);
 			if (myKey != null)
 			{
 				myKey.SetValue("Language", language);
