@@ -421,8 +421,7 @@ namespace TelnoRa
 		public override string serialize()
 		{
 			string buffer = PacketType.TYPE_STATUS_RESPONSE;
-			// This literal must stay equal to CSEP_1, which parse splits on.
-			buffer += m_masterLocation + ";";
+			buffer += m_masterLocation + SEP_1;
 			for (int i = 0; i < m_slavesLocations.Count; i++)
 			{
 				if (i > 0) buffer += SEP_2;
@@ -586,11 +585,10 @@ namespace TelnoRa
 		public override string serialize()
 		{
 			string buffer = PacketType.TYPE_OPEN_VOTE;
-			// These literals must stay equal to CSEP_1.
-			buffer += m_questionType.ToString() + ";"
-					+ m_questionInputType.ToString() + ";"
-					+ m_questionCountAnswers.ToString() + ";"
-					+ m_questionCountAcceptedAnswers.ToString() + ";";
+			buffer += m_questionType.ToString() + SEP_1
+					+ m_questionInputType.ToString() + SEP_1
+					+ m_questionCountAnswers.ToString() + SEP_1
+					+ m_questionCountAcceptedAnswers.ToString() + SEP_1;
 			for (int i = 0; i < m_users.Count; i++)
 			{
 				if (i > 0) buffer += SEP_2;

@@ -63,7 +63,7 @@ namespace TelnoRa
 				if (userCount < maxLedsPerRow)
 				{
 					maxLedsPerRow = userCount;
-					maxwidth = userCount * 30 + 20;
+					maxwidth = userCount * ledwidth + 20;
 				}
 
 				// Determine Number of Rows

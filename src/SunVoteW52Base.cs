@@ -269,8 +269,8 @@ namespace TelnoRa
                             break;
                         case QuestionType.ASSEMBLY:
                             qass = (QuestionAssembly)this.Question;
-                            // Only VoteType 0 selects "3"; every other value selects "7".
-                            modeData = (int)qass.VoteType==0 ? "3" : "7";
+                            // Only YESNO selects "3"; every other value selects "7".
+                            modeData = qass.VoteType == QuestionAssembly.EVoteType.YESNO ? "3" : "7";
                             m_connection.VoteNew();
                             m_connection.VoteMode((short) 2, modeData);
                             m_connection.VoteStart();
