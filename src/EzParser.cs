@@ -407,11 +407,9 @@ namespace TelnoRa
             {
                 if (GetType(shape.Tags) == ObjectType.QUESTION)
                 {
-                    int question_line = line;
-
-                    if (question_line >= 0)
+                    if (line >= 0)
                     {
-                        PowerPointHelpers.WriteText(shape, label, "", question_line);
+                        PowerPointHelpers.WriteText(shape, label, "", line);
                         result = true;
                     }
                 }
