@@ -351,10 +351,8 @@ namespace TelnoRa
                             
                         }
 
-                        // Release the socket.
+                        // Release the socket; the finally below closes it and the status form.
                         socket.Shutdown(SocketShutdown.Both);
-                        socket.Close();
-                        ShowMultiSiteStatus(false);
                     }
                 }
                 catch (ArgumentNullException ane)
