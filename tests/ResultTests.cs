@@ -159,7 +159,8 @@ namespace TelnoRa.Tests
             }
             presentation.Answers.Add(votes);
             presentation.HandleResults(slide, false);
-            Assert.Equal(new[] { "2", "2", Locale.GetString("QuestionAssembly_ResolutionFailed") }, new[] { Table(slide)[3], Table(slide)[5], Table(slide)[9] });
+            cells = Table(slide);
+            Assert.Equal(new[] { "2", "2", Locale.GetString("QuestionAssembly_ResolutionFailed") }, new[] { cells[3], cells[5], cells[9] });
             Assert.False(presentation.Results.Single().ResolutionAdopted(question));
         }
 
