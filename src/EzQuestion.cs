@@ -141,7 +141,10 @@ namespace TelnoRa
                         case ObjectType.COUNTER:
                         case ObjectType.TIMER:
                         case ObjectType.VOTEINDICATOR:
-                            shapesToDelete.Add(shape);
+                            if (!shapesToDelete.Contains(shape))
+                            {
+                                shapesToDelete.Add(shape);
+                            }
                             break;
 
                         case ObjectType.QUESTION:

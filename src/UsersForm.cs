@@ -305,8 +305,7 @@ namespace TelnoRa
             cb_baseType.Items.Add(Locale.GetString("BaseType_SunVote"));
             cb_baseType.Items.Add(Locale.GetString("BaseType_SunVoteW52"));
 
-            // Indices 3 and 4 have no items in the combo above, so HM6000 and TCP select an index
-            // beyond the three entries.
+            // HM6000 and TCP have no item in the combo above, so nothing is selected for them.
             switch (m_deviceTypeTemp)
             {
                 case DeviceType.TELNORA:
@@ -319,10 +318,10 @@ namespace TelnoRa
                     cb_baseType.SelectedIndex = 1;
                     break;
                 case DeviceType.HM6000:
-                    cb_baseType.SelectedIndex = 3;
+                    cb_baseType.SelectedIndex = -1;
                     break;
                 case DeviceType.TCP:
-                    cb_baseType.SelectedIndex = 4;
+                    cb_baseType.SelectedIndex = -1;
                     break;
             }
 
@@ -619,7 +618,7 @@ namespace TelnoRa
                 {
                     // Open the text file using a stream reader.
                     Encoding ansi = Encoding.GetEncoding(1252 /* Code Page de l'ANSI, peut varier suivant les machines*/);
-                    FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate);
+                    FileStream fileStream = File.Open(filename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                     System.IO.StreamReader sr = new StreamReader(fileStream, ansi);
                     string fileContent = sr.ReadToEnd();
                     // Splitting on both CR and LF yields an empty entry between them on CRLF
@@ -666,8 +665,8 @@ namespace TelnoRa
                                 }
                                 if (fields.Length > 3)
                                 {
-                                    // A non-numeric weight throws, and the empty catch then
-                                    // silently drops the rest of the import.
+                                    // A non-numeric weight throws, and the catch then drops the
+                                    // rest of the import and says so.
                                     tmpUser.Weight = Convert.ToInt32(fields[3]);
                                 }
                                 else
@@ -679,14 +678,17 @@ namespace TelnoRa
                             }
                         }
                     }
-                    // Users added before a failure remain in m_listUsersTemp, but the view is
-                    // refreshed only when the whole file succeeds.
+                    // Users added before a failure remain in m_listUsersTemp; the catch shows them
+                    // too.
                     PopulateUsers();
                     UpdateGroupList();
                     sr.Close();
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    PopulateUsers();
+                    UpdateGroupList();
+                    MessageBox.Show(ex.Message, "TelnoRa");
                 }
             }
         }

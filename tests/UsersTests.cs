@@ -184,19 +184,29 @@ namespace TelnoRa.Tests
         [Fact]
         public void CsvFileIsImported()
         {
-            string file = Path.Combine(AddIn.Home, "users.csv");
+            string file = Path.Combine(AddIn.Home, "users.csv"), bad = Path.Combine(AddIn.Home, "bad.csv");
             File.WriteAllText(file, "Zoé;12;Blue;2\r\nBob;;Red\r\nCarl;7\r\n", Encoding.GetEncoding(1252));
+            File.WriteAllText(bad, "Dan;8;;3\r\nEve;9;;heavy\r\nFay;10\r\n");
             EzPresentation presentation = AddIn.NewPresentation();
             List<string> rows = null;
+            string message = null;
             Users(form =>
             {
                 Dialogs.Get<ComboBox>(form, "cb_sessions").Text = "Import " + Guid.NewGuid();
-                Import(form, file);
+                // The spreadsheet that wrote the file still holds it open.
+                using (new FileStream(file, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite))
+                {
+                    Import(form, file);
+                }
+                // A weight that is not a number stops the import where it stands, and says so.
+                Dialogs.AnswerMessageBox(DialogResult.OK, text => message = text);
+                Import(form, bad);
                 rows = Rows(form);
             });
 
-            Assert.Equal(new[] { "Zoé|Blue|12|LOCAL|2", "Bob|Red|1|LOCAL|1", "Carl||7|LOCAL|1" }, rows);
-            Assert.Equal(3, presentation.Users.Select(u => u.Id).Distinct().Count());
+            Assert.Equal(new[] { "Zoé|Blue|12|LOCAL|2", "Bob|Red|1|LOCAL|1", "Carl||7|LOCAL|1", "Dan||8|LOCAL|3" }, rows);
+            Assert.Equal(4, presentation.Users.Select(u => u.Id).Distinct().Count());
+            Assert.NotNull(message);
             Assert.Empty(Dialogs.Unexpected);
         }
 
@@ -255,13 +265,17 @@ namespace TelnoRa.Tests
         public void BaseTypeOptionsAreAutoDetectedAndSaved()
         {
             EzPresentation presentation = AddIn.NewPresentation();
+            // A base that the combo has no item for, as a users session may hold.
+            presentation.DeviceType = DeviceType.HM6000;
             List<string> messages = null;
             string port = null;
+            int shown = 0;
             Users(form =>
             {
                 Dialogs.Get<ComboBox>(form, "cb_sessions").Text = "Base " + Guid.NewGuid();
                 BaseTab(form);
                 ComboBox bases = Dialogs.Get<ComboBox>(form, "cb_baseType");
+                shown = bases.SelectedIndex;
                 bases.SelectedIndex = 0;
                 Dialogs.Get<ComboBox>(Options<TelnoRaOptionsControl>(form), "cb_ports").SelectedIndex = 1;
                 bases.SelectedIndex = 1;
@@ -284,6 +298,7 @@ namespace TelnoRa.Tests
                 Dialogs.Get<CheckBox>(form, "ch_simulate").Checked = true;
             });
 
+            Assert.Equal(-1, shown);
             Assert.Equal(Enumerable.Repeat(string.Format(Locale.GetString("BaseM52_Available"), 4), 2), messages);
             Assert.Equal("COM1", port);
             Assert.Equal(DeviceType.SUNVOTEW52, presentation.DeviceType);
